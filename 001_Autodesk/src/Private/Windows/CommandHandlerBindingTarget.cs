@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Input;
+
+namespace Autodesk.Private.Windows
+{
+    /// <summary>
+    /// Derives from DependencyObject only, so it can host a binding that resolves an ICommand
+    /// without being part of the visual tree.
+    /// </summary>
+    internal class CommandHandlerBindingTarget : DependencyObject
+    {
+        internal static readonly DependencyProperty CommandHandlerProperty =
+            DependencyProperty.Register(
+                "CommandHandler",
+                typeof(ICommand),
+                typeof(CommandHandlerBindingTarget),
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.None));
+
+        internal ICommand CommandHandler
+        {
+            get { return (ICommand)GetValue(CommandHandlerProperty); }
+            set { SetValue(CommandHandlerProperty, value); }
+        }
+    }
+}

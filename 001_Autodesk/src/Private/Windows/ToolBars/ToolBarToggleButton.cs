@@ -1,0 +1,26 @@
+using System.Windows;
+using Autodesk.Windows;
+
+namespace Autodesk.Private.Windows.ToolBars
+{
+    /// <summary>
+    /// Forwards the toggle's checked state to the popup held in its data context as opened or
+    /// closed notifications.
+    /// </summary>
+    internal class ToolBarToggleButton : KeyboardActivatableToggleButton
+    {
+        protected override void OnChecked(RoutedEventArgs e)
+        {
+            base.OnChecked(e);
+
+            IRibbonPopup popup = DataContext as IRibbonPopup;
+            if (popup == null) return;
+
+            // IsChecked is nullable, so an indeterminate state notifies neither open nor close.
+            if (IsChecked == true)
+                popup.OnOpened(e);
+            else if (IsChecked == false)
+                popup.OnClosed(e);
+        }
+    }
+}
