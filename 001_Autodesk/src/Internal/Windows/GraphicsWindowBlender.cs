@@ -10,8 +10,6 @@ using Autodesk.Internal.Windows;
 using System.Windows.Media.Animation;
 using Autodesk.Windows;
 using Autodesk.Internal.Windows.ToolBars;
-using Autodesk.Internal.Windows.Behaviors;
-using Autodesk.Internal.Interop;
 using System.Windows.Controls;
 
 

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Autodesk.Private.Windows.Utils;
 
 namespace Autodesk.Private.Windows
 {
