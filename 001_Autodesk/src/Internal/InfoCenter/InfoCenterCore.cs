@@ -5,21 +5,9 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Threading;
 using Autodesk.Internal.InfoCenter;
-using Autodesk.Internal.InfoCenter.Interop;
-using Autodesk.Internal.Utils;
 using Autodesk.Private.InfoCenter;
 using Autodesk.Windows;
-using Autodesk.Windows.AddinManagement;
-using Autodesk.Windows.Configuration;
-using Autodesk.Windows.DataExchange;
-using Autodesk.Windows.Feeds;
-using Autodesk.Windows.Messaging;
-using Autodesk.Windows.Provider;
-using Autodesk.Windows.UserActivityMonitor;
-using Autodesk.Windows.Workflow;
-using Autodesk.Windows.Workflow.Data;
 using Timer = System.Timers.Timer;
-using AlneRa;
 
 namespace Autodesk.Internal.InfoCenter
 {

@@ -111,13 +111,15 @@ namespace Autodesk.Private.InfoCenter
     public class ICXmlVersionInfo
     {
         /// <summary>
-        /// These attributes sit on static fields, so they hold one version shared by all instances
-        /// of the request.
+        /// The version sits in static fields, shared by all instances of the request; the MajorVer
+        /// and MinorVer attributes write it out.
         /// </summary>
-        [XmlAttribute("MajorVer")]
         public static int MajorVersion = 1;
-        [XmlAttribute("MinorVer")]
         public static int MinorVersion = 0;
+        [XmlAttribute("MajorVer")]
+        public int MajorVer { get { return MajorVersion; } set { } }
+        [XmlAttribute("MinorVer")]
+        public int MinorVer { get { return MinorVersion; } set { } }
 
         /// <summary>
         /// Constructor

@@ -1,0 +1,10 @@
+namespace Autodesk.Private.InfoCenter
+{
+    /// <summary>
+    /// The InfoCenter settings store that the settings panels load from and save to (see
+    /// PanelConfiguration).
+    /// </summary>
+    internal class ConfigManager
+    {
+    }
+}
