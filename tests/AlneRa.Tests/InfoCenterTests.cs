@@ -64,15 +64,19 @@ namespace AlneRa.Tests
         }
 
         [Fact]
-        public void BalloonWithoutFadingHidesAfterItsDisplayTime()
+        public void BalloonWithoutFadingHidesAfterItsDisplayTimeAndReportsClosedByTimer()
         {
             using (TestBalloon balloon = new TestBalloon(false))
             {
+                object closedBy = null;
+                balloon.ClosedByTimer += (s, e) => closedBy = s;
                 balloon.ShowMe();
                 Assert.True(balloon.Visible);
                 Assert.Equal(1.0, balloon.Opacity);
 
-                Assert.True(PumpUntil(() => !balloon.Visible));
+                Assert.True(PumpUntil(() => closedBy != null));
+                Assert.Same(balloon, closedBy);
+                Assert.False(balloon.Visible);
             }
         }
 

@@ -313,6 +313,9 @@ namespace Autodesk.Internal.InfoCenter
                     // Without fading, the display timer keeps running, so the balloon stays up and
                     // this check repeats each interval until the mouse is off it.
                     CloseNow();
+
+                    if (this.ClosedByTimer != null)
+                        this.ClosedByTimer(this, null);
                 }
             }
         }
