@@ -13,7 +13,7 @@ namespace Autodesk.Private.SubAwareService
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Web.Services.WebServiceBindingAttribute(Name = "webservicesPort", Namespace = "http://subaware.example:7001/SubAwareService")]
-    [Windows.PrivateUseOnly]
+    [Autodesk.Windows.PrivateUseOnly]
     [System.Xml.Serialization.XmlSerializerAssemblyAttribute("AlneRa")]
     public class webservices : System.Web.Services.Protocols.SoapHttpClientProtocol
     {
@@ -141,17 +141,55 @@ namespace Autodesk.Private.SubAwareService
         }
 
     }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
+    [Autodesk.Windows.PrivateUseOnly]
+    public delegate void getSubAwareStatusCompletedEventHandler(object sender, getSubAwareStatusCompletedEventArgs e);
+
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [Windows.PrivateUseOnly]
+    [Autodesk.Windows.PrivateUseOnly]
     public class getSubAwareStatusCompletedEventArgs : AsyncCompletedEventArgs
     {
 
         private object[] results;
 
         internal getSubAwareStatusCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) :
+            base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        /// <remarks/>
+        public string Result
+        {
+            get
+            {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[0]));
+            }
+        }
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
+    [Autodesk.Windows.PrivateUseOnly]
+    public delegate void getElearningCoursesCompletedEventHandler(object sender, getElearningCoursesCompletedEventArgs e);
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [Autodesk.Windows.PrivateUseOnly]
+    public class getElearningCoursesCompletedEventArgs : AsyncCompletedEventArgs
+    {
+
+        private object[] results;
+
+        internal getElearningCoursesCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) :
             base(exception, cancelled, userState)
         {
             this.results = results;

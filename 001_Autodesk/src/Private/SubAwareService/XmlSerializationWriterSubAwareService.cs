@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using Autodesk.Internet.SubAwareService;
 
 namespace Autodesk.Private.SubAwareService {
     /// <summary>

@@ -290,6 +290,29 @@ namespace Autodesk.Private.WebSearchService {
     }
     
     /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [Autodesk.Windows.PrivateUseOnly]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.productsearch.example/product/search/1")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.productsearch.example/product/search/1", IsNullable=false)]
+    public class searchContentResponse {
+        
+        private response searchResponseField;
+        
+        /// <remarks/>
+        public response SearchResponse {
+            get {
+                return this.searchResponseField;
+            }
+            set {
+                this.searchResponseField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
