@@ -48,5 +48,57 @@ namespace Autodesk.Windows
         {
             return RibbonUtil.FindItem(id, this);
         }
+
+        #region Parent upkeep
+        /// <summary>
+        /// The item source whose Items this is. Its items get it as their Parent as soon as they
+        /// are added, also while the collection is paused; a collection without an owner leaves
+        /// Parent alone.
+        /// </summary>
+        internal IRibbonItemSource Owner { get; set; }
+
+        protected override void InsertItem(int index, RibbonItem item)
+        {
+            AdoptItem(item);
+            base.InsertItem(index, item);
+        }
+
+        protected override void SetItem(int index, RibbonItem item)
+        {
+            RibbonItem oldItem = this[index];
+            AdoptItem(item);
+            base.SetItem(index, item);
+            ReleaseItem(oldItem);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            RibbonItem oldItem = this[index];
+            base.RemoveItem(index);
+            ReleaseItem(oldItem);
+        }
+
+        protected override void ClearItems()
+        {
+            RibbonItem[] oldItems = new RibbonItem[Count];
+            Items.CopyTo(oldItems, 0);
+            base.ClearItems();
+            foreach (RibbonItem item in oldItems)
+                ReleaseItem(item);
+        }
+
+        private void AdoptItem(RibbonItem item)
+        {
+            if (Owner != null && item != null)
+                item.Parent = Owner;
+        }
+
+        // An item already moved into another source keeps that source as its Parent.
+        private void ReleaseItem(RibbonItem item)
+        {
+            if (Owner != null && item != null && item.Parent == Owner && !Items.Contains(item))
+                item.Parent = null;
+        }
+        #endregion
     }
 }
