@@ -1,7 +1,4 @@
 using System;
-using Autodesk.Media.ManagedMC.Windows;
-using Autodesk.Media.ManagedMC.Windows.Extensions;
-using Autodesk.Media.ManagedMC.Windows.Command;
 using System.Windows;
 using System.Windows.Data;
 

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Controls;
-using Autodesk.Media.ManagedMC.Windows;
-using Autodesk.Media.ManagedMC.Windows.Extensions;
-using Autodesk.Media.ManagedMC.Windows.Command;
 using System.Windows;
 using System.Windows.Data;
 
