@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using Autodesk.Windows;
 
 namespace Autodesk.Private.Windows
@@ -30,6 +35,201 @@ namespace Autodesk.Private.Windows
                     return found;
             }
             return null;
+        }
+
+        #region Generic resources
+
+        private static ResourceDictionary mGenericResources;
+
+        /// <summary>
+        /// Looks the key (a name or a type) up in this library's generic resource dictionary,
+        /// Themes/Generic.xaml. Throws when the key is not there.
+        /// </summary>
+        public static object GetGenericResourceStrict(object key)
+        {
+            if (mGenericResources == null)
+            {
+                mGenericResources = new ResourceDictionary();
+                mGenericResources.Source = new Uri("/AlneRa;component/Themes/Generic.xaml", UriKind.Relative);
+            }
+            if (!mGenericResources.Contains(key))
+                throw new ArgumentException("The generic resources hold no entry for key " + key + ".", "key");
+            return mGenericResources[key];
+        }
+
+        #endregion
+
+        #region Visual tree
+
+        /// <summary>
+        /// Returns the visual parent, or the logical parent where there is no visual one.
+        /// </summary>
+        public static DependencyObject GetVisualParent(DependencyObject element)
+        {
+            if (element == null)
+                return null;
+            DependencyObject parent = (element is Visual || element is System.Windows.Media.Media3D.Visual3D) ? VisualTreeHelper.GetParent(element) : null;
+            return parent ?? LogicalTreeHelper.GetParent(element);
+        }
+
+        /// <summary>
+        /// Returns the nearest ancestor of the element that is of the given type, or null. With
+        /// crossPopups the walk also goes from a popup's content to the popup itself.
+        /// </summary>
+        public static DependencyObject GetAncestor(DependencyObject element, Type type, bool crossPopups = false)
+        {
+            DependencyObject current = element;
+            while (current != null)
+            {
+                FrameworkElement fe = current as FrameworkElement;
+                current = (crossPopups && fe != null && fe.Parent is Popup) ? fe.Parent : GetVisualParent(current);
+                if (current != null && type.IsInstanceOfType(current))
+                    return current;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the element itself or its first visual descendant, depth first, that is of the
+        /// given type (a class or an interface), or null.
+        /// </summary>
+        public static DependencyObject GetDescendantByType(DependencyObject element, Type type)
+        {
+            if (element == null)
+                return null;
+            if (type.IsInstanceOfType(element))
+                return element;
+            int count = (element is Visual) ? VisualTreeHelper.GetChildrenCount(element) : 0;
+            for (int i = 0; i < count; i++)
+            {
+                DependencyObject found = GetDescendantByType(VisualTreeHelper.GetChild(element, i), type);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the element itself or its nearest visual ancestor of type T, or null.
+        /// </summary>
+        public static T FindVisualParent<T>(this DependencyObject element) where T : DependencyObject
+        {
+            for (DependencyObject current = element; current != null; current = GetVisualParent(current))
+            {
+                T found = current as T;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the first visual descendant of type T, depth first, or null.
+        /// </summary>
+        public static T FindVisualChild<T>(this DependencyObject element) where T : DependencyObject
+        {
+            foreach (DependencyObject child in EnumerateVisualChildren(element))
+            {
+                T found = (child as T) ?? FindVisualChild<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns every visual descendant of type T, depth first.
+        /// </summary>
+        public static IEnumerable<T> FindAllVisualChildren<T>(this DependencyObject element) where T : DependencyObject
+        {
+            List<T> found = new List<T>();
+            ApplyOnVisualChildren(element, (FrameworkElement fe) => { if (fe is T) found.Add((T)(object)fe); });
+            return found;
+        }
+
+        /// <summary>
+        /// Returns the first visual descendant whose DataContext is the given object (the
+        /// outermost one of those that share it), or null; null for a null root.
+        /// </summary>
+        public static FrameworkElement FindVisualChildByDataContext(this DependencyObject element, object dataContext)
+        {
+            if (element == null)
+                return null;
+            foreach (DependencyObject child in EnumerateVisualChildren(element))
+            {
+                FrameworkElement fe = child as FrameworkElement;
+                if (fe != null && fe.DataContext == dataContext)
+                    return fe;
+                FrameworkElement found = FindVisualChildByDataContext(child, dataContext);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the outermost element, the element itself or a visual ancestor, whose DataContext
+        /// is a T, or null.
+        /// </summary>
+        public static FrameworkElement FindTopVisualParentByDataContextType<T>(this DependencyObject element)
+        {
+            FrameworkElement top = null;
+            for (DependencyObject current = element; current != null; current = GetVisualParent(current))
+            {
+                FrameworkElement fe = current as FrameworkElement;
+                if (fe != null && fe.DataContext is T)
+                    top = fe;
+            }
+            return top;
+        }
+
+        /// <summary>
+        /// Returns the outermost element, the element itself or a visual ancestor, that has the
+        /// same DataContext as the element, or null when the element has none.
+        /// </summary>
+        public static FrameworkElement FindTopVisualParentByDataContext(this DependencyObject element)
+        {
+            FrameworkElement start = element as FrameworkElement;
+            if (start == null || start.DataContext == null)
+                return null;
+            FrameworkElement top = start;
+            for (DependencyObject current = GetVisualParent(start); current != null; current = GetVisualParent(current))
+            {
+                FrameworkElement fe = current as FrameworkElement;
+                if (fe != null && fe.DataContext == start.DataContext)
+                    top = fe;
+            }
+            return top;
+        }
+
+        /// <summary>
+        /// Runs the action on every visual descendant that is a FrameworkElement, depth first.
+        /// </summary>
+        public static void ApplyOnVisualChildren(this DependencyObject element, Action<FrameworkElement> action)
+        {
+            foreach (DependencyObject child in EnumerateVisualChildren(element))
+            {
+                FrameworkElement fe = child as FrameworkElement;
+                if (fe != null)
+                    action(fe);
+                ApplyOnVisualChildren(child, action);
+            }
+        }
+
+        private static IEnumerable<DependencyObject> EnumerateVisualChildren(DependencyObject element)
+        {
+            int count = (element is Visual || element is System.Windows.Media.Media3D.Visual3D) ? VisualTreeHelper.GetChildrenCount(element) : 0;
+            for (int i = 0; i < count; i++)
+                yield return VisualTreeHelper.GetChild(element, i);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Marks a parameter as deliberately unused.
+        /// </summary>
+        public static void UnreferencedParameter(object parameter)
+        {
         }
     }
 }
