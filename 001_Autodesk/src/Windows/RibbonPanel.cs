@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Windows;
 
 namespace Autodesk.Windows
 {
@@ -27,6 +29,24 @@ namespace Autodesk.Windows
         /// </summary>
         [PublicApi]
         public static readonly string DragDropTouchedPropertyName = "DragDropTouched";
+
+        /// <summary>
+        /// The name of the <see cref="IsPinned"/> property, as it would appear in PropertyChanged events.
+        /// </summary>
+        [PublicApi]
+        public static readonly string IsPinnedPropertyName = "IsPinned";
+
+        /// <summary>
+        /// The name of the <see cref="IsFloating"/> property, as it would appear in PropertyChanged events.
+        /// </summary>
+        [PublicApi]
+        public static readonly string IsFloatingPropertyName = "IsFloating";
+
+        /// <summary>
+        /// The name of the <see cref="ResizeStyle"/> property, as it would appear in PropertyChanged events.
+        /// </summary>
+        [PublicApi]
+        public static readonly string ResizeStylePropertyName = "ResizeStyle";
         #endregion
 
         #region Private Data
@@ -41,6 +61,15 @@ namespace Autodesk.Windows
 
         // this is backing data for the DragDropTouched property
         private bool mbDragDropTouched;
+
+        // this is backing data for the IsPinned property
+        private bool mbIsPinned;
+
+        // this is backing data for the IsFloating property
+        private bool mbIsFloating;
+
+        // this is backing data for the ResizeStyle property
+        private RibbonResizeStyles mnResizeStyle = RibbonResizeStyles.None;
         #endregion
 
         #region Constructor
@@ -130,6 +159,79 @@ namespace Autodesk.Windows
                 NotifyPropertyChanged(DragDropTouchedPropertyName);
             }
         }
+
+        /// <summary>
+        /// Gets or sets whether the slide-out of the panel is pinned: it then stays open until it
+        /// is unpinned.
+        /// </summary>
+        [PublicApi]
+        [DefaultValue(false)]
+        public bool IsPinned
+        {
+            get
+            {
+                return mbIsPinned;
+            }
+            set
+            {
+                if (mbIsPinned == value)
+                    return;
+
+                mbIsPinned = value;
+                NotifyPropertyChanged(IsPinnedPropertyName);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the panel is torn off the ribbon: the ribbon then shows it in a
+        /// floating frame at <see cref="InitialFloatingLocation"/>, and takes it back when this is
+        /// set to false.
+        /// </summary>
+        [PublicApi]
+        [DefaultValue(false)]
+        public bool IsFloating
+        {
+            get
+            {
+                return mbIsFloating;
+            }
+            set
+            {
+                if (mbIsFloating == value)
+                    return;
+
+                mbIsFloating = value;
+                NotifyPropertyChanged(IsFloatingPropertyName);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the screen location, in device independent units, of the floating frame
+        /// that <see cref="IsFloating"/> opens.
+        /// </summary>
+        [PublicApi]
+        public Point InitialFloatingLocation { get; set; }
+
+        /// <summary>
+        /// Gets or sets how the ribbon may shrink the items of the panel.
+        /// </summary>
+        [PublicApi]
+        [DefaultValue(RibbonResizeStyles.None)]
+        public RibbonResizeStyles ResizeStyle
+        {
+            get
+            {
+                return mnResizeStyle;
+            }
+            set
+            {
+                if (mnResizeStyle == value)
+                    return;
+
+                mnResizeStyle = value;
+                NotifyPropertyChanged(ResizeStylePropertyName);
+            }
+        }
         #endregion
 
         #region Public interface
@@ -138,6 +240,40 @@ namespace Autodesk.Windows
         /// </summary>
         [PublicApi]
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Opens the slide-out of the panel at once, in the view that shows the panel.
+        /// </summary>
+        [PublicApi]
+        public void OpenSlideoutNow()
+        {
+            RequestSlideOut(true);
+        }
+
+        /// <summary>
+        /// Unpins the slide-out of the panel and closes it.
+        /// </summary>
+        [PublicApi]
+        public void UnpinAndCloseSlideOut()
+        {
+            IsPinned = false;
+            RequestSlideOut(false);
+        }
+        #endregion
+
+        #region Internal interface
+        /// <summary>
+        /// Raised by <see cref="OpenSlideoutNow"/> (true) and <see cref="UnpinAndCloseSlideOut"/>
+        /// (false); the panel view that shows the panel opens or closes its slide-out.
+        /// </summary>
+        internal event EventHandler<bool> SlideOutRequested;
+
+        private void RequestSlideOut(bool open)
+        {
+            EventHandler<bool> handler = SlideOutRequested;
+            if (handler != null)
+                handler(this, open);
+        }
         #endregion
 
         #region Protected Methods

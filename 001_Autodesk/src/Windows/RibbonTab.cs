@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Autodesk.Private.Windows;
 
 namespace Autodesk.Windows
 {
@@ -20,6 +21,12 @@ namespace Autodesk.Windows
         /// </summary>
         [PublicApi]
         public static readonly string NamePropertyName = "Name";
+
+        /// <summary>
+        /// The name of the <see cref="IsActive"/> property, as it would appear in PropertyChanged events.
+        /// </summary>
+        [PublicApi]
+        public static readonly string IsActivePropertyName = "IsActive";
         #endregion
 
         #region Private Data
@@ -28,6 +35,12 @@ namespace Autodesk.Windows
 
         // this is backing data for the Name property
         private string mName;
+
+        // this is backing data for the IsActive property
+        private bool mbIsActive;
+
+        // this is backing data for the Panels property
+        private readonly RibbonObservableCollection<RibbonPanel> mPanels = new RibbonObservableCollection<RibbonPanel>();
         #endregion
 
         #region Accessors
@@ -70,6 +83,41 @@ namespace Autodesk.Windows
 
                 mName = value;
                 NotifyPropertyChanged(NamePropertyName);
+            }
+        }
+
+        /// <summary>
+        /// Gets the panels of the tab, in the order the ribbon shows them.
+        /// </summary>
+        [PublicApi]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public RibbonObservableCollection<RibbonPanel> Panels
+        {
+            get
+            {
+                return mPanels;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the tab is the one the ribbon shows; setting it to true makes the
+        /// tab the ribbon's active tab.
+        /// </summary>
+        [PublicApi]
+        [DefaultValue(false)]
+        public bool IsActive
+        {
+            get
+            {
+                return mbIsActive;
+            }
+            set
+            {
+                if (mbIsActive == value)
+                    return;
+
+                mbIsActive = value;
+                NotifyPropertyChanged(IsActivePropertyName);
             }
         }
         #endregion

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Interop;
+using System.Windows.Media;
 
 
 using Autodesk.Internal.Windows;
@@ -58,7 +59,7 @@ namespace Autodesk.Private.Windows
 
             // The vertical shift applies only to an untruncated ribbon docked at the top whose
             // panel bar is not hidden; in every other case the rect comes back unchanged.
-            if( ribbonControl != null && !ribbonControl.IsTruncated && ribbonControl.Dock == PanelTitleBarDock.Top && ribbonControl.AutoHideMode != RibbonAutoHideMode.HidePanelBar)
+            if( ribbonControl != null && !ribbonControl.IsTruncated && ribbonControl.Dock == RibbonDock.Top && ribbonControl.AutoHideMode != RibbonAutoHideMode.HidePanelBar)
             {
                 // Centers the tip vertically, e.g. height 24 and font size 12 give Y = 12 + 6 =
                 // 18.
@@ -66,6 +67,16 @@ namespace Autodesk.Private.Windows
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Returns the transform of the key tip, as for the other buttons in the tab bar.
+        /// </summary>
+        /// <param name="dock">The PanelTitleBarDock position from which to return a Matrix.</param>
+        /// <returns>A Matrix representing the required translation.</returns>
+        public Transform GetTransform(PanelTitleBarDock dock)
+        {
+            return RibbonUtil.GetTransformForButtonInTabBar(dock, this);
         }
 
         #endregion

@@ -1,8 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
 using System.Windows.Media;
+using Autodesk.Internal.Windows;
 using Autodesk.Windows;
 
 namespace Autodesk.Private.Windows
@@ -42,19 +46,32 @@ namespace Autodesk.Private.Windows
         private static ResourceDictionary mGenericResources;
 
         /// <summary>
+        /// This library's generic resource dictionary, Themes/Generic.xaml, loaded once. The
+        /// ribbon and the windows outside it merge this one instance into their resources, so that
+        /// the styles keyed by type apply inside them.
+        /// </summary>
+        internal static ResourceDictionary GenericResources
+        {
+            get
+            {
+                if (mGenericResources == null)
+                {
+                    mGenericResources = new ResourceDictionary();
+                    mGenericResources.Source = new Uri("/AlneRa;component/Themes/Generic.xaml", UriKind.Relative);
+                }
+                return mGenericResources;
+            }
+        }
+
+        /// <summary>
         /// Looks the key (a name or a type) up in this library's generic resource dictionary,
         /// Themes/Generic.xaml. Throws when the key is not there.
         /// </summary>
         public static object GetGenericResourceStrict(object key)
         {
-            if (mGenericResources == null)
-            {
-                mGenericResources = new ResourceDictionary();
-                mGenericResources.Source = new Uri("/AlneRa;component/Themes/Generic.xaml", UriKind.Relative);
-            }
-            if (!mGenericResources.Contains(key))
+            if (!GenericResources.Contains(key))
                 throw new ArgumentException("The generic resources hold no entry for key " + key + ".", "key");
-            return mGenericResources[key];
+            return GenericResources[key];
         }
 
         #endregion
@@ -224,6 +241,90 @@ namespace Autodesk.Private.Windows
         }
 
         #endregion
+
+        #region Buttons and key tips
+
+        /// <summary>
+        /// Activates the button as a click or its key tip does; a null button, or one that cannot
+        /// be activated from the keyboard, is left alone.
+        /// </summary>
+        public static void ActivateButton(UIElement button)
+        {
+            IKeyboardActivatable activatable = button as IKeyboardActivatable;
+            if (activatable != null)
+                activatable.Activate();
+        }
+
+        /// <summary>
+        /// Places the key tip of a button in the ribbon's tab bar: below the middle of the button
+        /// while the whole ribbon shows at the top with its panels, so that the tip does not cover
+        /// the first row of panels; at the middle when the ribbon is docked at a side or floats.
+        /// Outside a ribbon the rect is returned as it is.
+        /// </summary>
+        public static Rect AdjustKeyTipLocationForButtonInTabBar(PanelTitleBarDock dock, Rect keyTipRect, FrameworkElement button)
+        {
+            UnreferencedParameter(dock);
+
+            Rect rect = keyTipRect;
+            RibbonControl ribbon = GetAncestor(button, typeof(RibbonControl)) as RibbonControl;
+            if (ribbon != null)
+            {
+                if (!ribbon.IsTruncated && ribbon.Dock == RibbonDock.Top && ribbon.AutoHideMode != RibbonAutoHideMode.HidePanelBar)
+                    rect.Y = button.ActualHeight / 2d + TextElement.GetFontSize(button) / 2d;
+                else if (ribbon.Dock != RibbonDock.Top)
+                    rect.Y = button.ActualHeight / 2d;
+            }
+            return rect;
+        }
+
+        /// <summary>
+        /// Returns the transform of the key tip of a button in the ribbon's tab bar: the tab bar
+        /// of a ribbon docked at a side runs upright, so the tip turns with it about the middle of
+        /// the button. Null when no transform is needed.
+        /// </summary>
+        public static Transform GetTransformForButtonInTabBar(PanelTitleBarDock dock, FrameworkElement button)
+        {
+            UnreferencedParameter(dock);
+
+            RibbonControl ribbon = GetAncestor(button, typeof(RibbonControl)) as RibbonControl;
+            if (ribbon == null)
+                return null;
+            switch (ribbon.Dock)
+            {
+                case RibbonDock.Left:
+                case RibbonDock.Floating:
+                    return new RotateTransform(90, button.ActualWidth / 2, button.ActualHeight / 2);
+                case RibbonDock.Right:
+                    return new RotateTransform(-90, button.ActualWidth / 2, button.ActualHeight / 2);
+            }
+            return null;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Returns the objects with, after each one, its children and their children: the items
+        /// of an item source (a panel, a row panel, a list) and the panels of a tab.
+        /// </summary>
+        public static Collection<object> EnumerateChildren(Collection<object> objects)
+        {
+            Collection<object> all = new Collection<object>();
+            foreach (object o in objects)
+                AddWithChildren(o, all);
+            return all;
+        }
+
+        private static void AddWithChildren(object o, Collection<object> all)
+        {
+            all.Add(o);
+            RibbonTab tab = o as RibbonTab;
+            IRibbonItemSource source = o as IRibbonItemSource;
+            IEnumerable children = (tab != null) ? (IEnumerable)tab.Panels : (source != null ? source.Items : null);
+            if (children == null)
+                return;
+            foreach (object child in children)
+                AddWithChildren(child, all);
+        }
 
         /// <summary>
         /// Marks a parameter as deliberately unused.

@@ -1,0 +1,153 @@
+using System;
+using System.Windows;
+using Autodesk.Internal.Windows;
+using Autodesk.Private.Windows;
+
+namespace Autodesk.Windows
+{
+    /// <summary>
+    /// The hub of the ribbon components: the ribbon the host created, the theme, the settings the
+    /// components share and the events they raise.
+    /// </summary>
+    [PublicApi]
+    public static class ComponentManager
+    {
+        #region Private Data
+        // this is backing data for the CurrentTheme property
+        private static ThemeColorType mnCurrentTheme;
+
+        // this is backing data for the Settings property
+        private static readonly ComponentSettings mSettings = new ComponentSettings();
+
+        // this is backing data for the ToolTipSettings property
+        private static readonly ToolTipSettings mToolTipSettings = new ToolTipSettings();
+        #endregion
+
+        #region Accessors
+        /// <summary>
+        /// Gets the ribbon: the <see cref="RibbonControl"/> created last; null before the host
+        /// creates one.
+        /// </summary>
+        [PublicApi]
+        public static RibbonControl Ribbon { get; internal set; }
+
+        /// <summary>
+        /// Gets or sets the theme of the components; a change is passed on to the InfoCenter.
+        /// </summary>
+        [PrivateUseOnly]
+        public static ThemeColorType CurrentTheme
+        {
+            get
+            {
+                return mnCurrentTheme;
+            }
+            set
+            {
+                if (mnCurrentTheme == value)
+                    return;
+
+                mnCurrentTheme = value;
+                UpdateInfoCenterTheme();
+            }
+        }
+
+        /// <summary>
+        /// Gets the settings of the components.
+        /// </summary>
+        [PublicApi]
+        public static ComponentSettings Settings
+        {
+            get
+            {
+                return mSettings;
+            }
+        }
+
+        /// <summary>
+        /// Gets the tool tip settings of the components.
+        /// </summary>
+        [PublicApi]
+        public static ToolTipSettings ToolTipSettings
+        {
+            get
+            {
+                return mToolTipSettings;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets whether key tips are on; see <see cref="KeyTipManager"/>. While
+        /// <see cref="KeyTipManager.KeyTipsDisabled"/> is set they stay off.
+        /// </summary>
+        [PublicApi]
+        public static bool AreKeyTipsActive
+        {
+            get
+            {
+                return Settings.KeyTipManager.IsActive;
+            }
+            set
+            {
+                Settings.KeyTipManager.IsActive = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets whether key tips are shown at the moment.
+        /// </summary>
+        [PublicApi]
+        public static bool AreKeyTipsVisible
+        {
+            get
+            {
+                return Settings.KeyTipManager.IsVisible;
+            }
+        }
+        #endregion
+
+        #region Events
+        /// <summary>
+        /// Raised after a control of the components was clicked or activated by its key tip.
+        /// </summary>
+        [PublicApi]
+        public static event EventHandler<UIElementActivatedEventArgs> UIElementActivated;
+
+        /// <summary>
+        /// Raised by <see cref="UpdateInfoCenterTheme"/>: the InfoCenter applies
+        /// <see cref="CurrentTheme"/> again.
+        /// </summary>
+        internal static event EventHandler InfoCenterThemeUpdateRequested;
+        #endregion
+
+        #region Internal interface
+        /// <summary>
+        /// Looks the key up in the generic resources, as <see cref="RibbonUtil.GetGenericResourceStrict"/>
+        /// does; throws when it is not there.
+        /// </summary>
+        internal static object GetGenericResourceStrict(object key)
+        {
+            return RibbonUtil.GetGenericResourceStrict(key);
+        }
+
+        /// <summary>
+        /// Raises <see cref="UIElementActivated"/> for the control and the item it shows.
+        /// </summary>
+        internal static void FireUIElementActivatedEvent(UIElement ui, RibbonItem item)
+        {
+            EventHandler<UIElementActivatedEventArgs> handler = UIElementActivated;
+            if (handler != null)
+                handler(null, new UIElementActivatedEventArgs(ui, item));
+        }
+
+        /// <summary>
+        /// Has the InfoCenter apply the current theme again.
+        /// </summary>
+        internal static void UpdateInfoCenterTheme()
+        {
+            EventHandler handler = InfoCenterThemeUpdateRequested;
+            if (handler != null)
+                handler(null, EventArgs.Empty);
+        }
+        #endregion
+    }
+}
