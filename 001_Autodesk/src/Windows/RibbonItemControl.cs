@@ -1,6 +1,9 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
+using Autodesk.Private.Windows;
 
 namespace Autodesk.Windows
 {
@@ -10,6 +13,7 @@ namespace Autodesk.Windows
     /// DataTemplate is shown with that template. A click on a button of the template runs the
     /// command item the button shows; a list button's drop-down button opens
     /// <see cref="IsDropDownOpen"/> instead, and the drop-down closes when one of its items runs.
+    /// An item selected for editing is outlined by a <see cref="SelectedItemAdorner"/>.
     /// </summary>
     [PublicApi]
     public class RibbonItemControl : Control
@@ -33,6 +37,13 @@ namespace Autodesk.Windows
         #region Private Data
         // the template part that shows the item
         private ContentPresenter mContent;
+
+        // the item whose IsSelectedForEditing is followed while the view is loaded
+        private RibbonItem mItem;
+
+        // the outline of the item while it is selected for editing, and the layer it is in
+        private SelectedItemAdorner mSelectedItemAdorner;
+        private AdornerLayer mAdornerLayer;
         #endregion
 
         #region Constructor
@@ -43,7 +54,13 @@ namespace Autodesk.Windows
         {
             // handled clicks too: the items of a drop-down run in their own views first
             AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnButtonClick), true);
-            DataContextChanged += (sender, e) => UpdateContentTemplate();
+            DataContextChanged += (sender, e) =>
+            {
+                UpdateContentTemplate();
+                Follow(IsLoaded ? e.NewValue as RibbonItem : null);
+            };
+            Loaded += (sender, e) => Follow(DataContext as RibbonItem);
+            Unloaded += (sender, e) => Follow(null);
         }
         #endregion
 
@@ -90,6 +107,41 @@ namespace Autodesk.Windows
                 mContent.ContentTemplate = template;
             else
                 mContent.ClearValue(ContentPresenter.ContentTemplateProperty);
+        }
+
+        private void Follow(RibbonItem item)
+        {
+            if (mItem != null)
+                mItem.PropertyChanged -= Item_PropertyChanged;
+            mItem = item;
+            if (mItem != null)
+                mItem.PropertyChanged += Item_PropertyChanged;
+            UpdateSelectedItemAdorner();
+        }
+
+        private void Item_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == RibbonItem.IsSelectedForEditingPropertyName)
+                UpdateSelectedItemAdorner();
+        }
+
+        private void UpdateSelectedItemAdorner()
+        {
+            bool isSelected = mItem != null && mItem.IsSelectedForEditing;
+            if (isSelected && mSelectedItemAdorner == null)
+            {
+                mAdornerLayer = AdornerLayer.GetAdornerLayer(this);
+                if (mAdornerLayer == null)
+                    return;
+                mSelectedItemAdorner = new SelectedItemAdorner(this);
+                mAdornerLayer.Add(mSelectedItemAdorner);
+            }
+            else if (!isSelected && mSelectedItemAdorner != null)
+            {
+                mAdornerLayer.Remove(mSelectedItemAdorner);
+                mSelectedItemAdorner = null;
+                mAdornerLayer = null;
+            }
         }
 
         private void OnButtonClick(object sender, RoutedEventArgs e)
