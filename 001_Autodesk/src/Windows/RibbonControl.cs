@@ -101,8 +101,8 @@ namespace Autodesk.Windows
         }
 
         /// <summary>
-        /// Gets or sets the tab whose panels the ribbon shows; the tab's IsActive follows. The first
-        /// tab added becomes active, and another one when the active tab is removed.
+        /// Gets or sets the tab whose panels the ribbon shows; the tab's IsActive follows. Without
+        /// one, or when it is removed, the first tab set active, else the first tab, becomes it.
         /// </summary>
         [PublicApi]
         public RibbonTab ActiveTab
@@ -280,7 +280,7 @@ namespace Autodesk.Windows
         {
             WatchTabsAndPanels();
             if (ActiveTab == null || !mTabs.Contains(ActiveTab))
-                ActiveTab = mTabs.FirstOrDefault();
+                ActiveTab = mTabs.FirstOrDefault(t => t.IsActive) ?? mTabs.FirstOrDefault();
         }
 
         private void Panels_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
