@@ -63,4 +63,41 @@ namespace Autodesk.Private.Windows
             this.mMouseStruct = mouseStruct;
         }
     }
+
+    /// <summary>
+    /// Installs a Win32 hook that calls the given procedure, and removes it again. The delegate is
+    /// kept here while the hook is installed, so the collector does not free it under Windows.
+    /// </summary>
+    internal class MouseProcHook
+    {
+        private Autodesk.Windows.NativeMethods.HookProc mCallback;
+        private Autodesk.Windows.NativeMethods.HookType mHookType;
+        private IntPtr mhHook = IntPtr.Zero;
+
+        public MouseProcHook(Autodesk.Windows.NativeMethods.HookProc callback, Autodesk.Windows.NativeMethods.HookType hookType)
+        {
+            this.mCallback = callback;
+            this.mHookType = hookType;
+        }
+
+        /// <summary>
+        /// Installs the hook for all threads of the desktop; a second call does nothing.
+        /// </summary>
+        public void Install()
+        {
+            if (this.mhHook == IntPtr.Zero)
+            {
+                this.mhHook = Autodesk.Windows.NativeMethods.SetWindowsHookEx(this.mHookType, this.mCallback, Autodesk.Windows.NativeMethods.GetModuleHandle(null), 0);
+            }
+        }
+
+        public void Uninstall()
+        {
+            if (this.mhHook != IntPtr.Zero)
+            {
+                Autodesk.Windows.NativeMethods.UnhookWindowsHookEx(this.mhHook);
+                this.mhHook = IntPtr.Zero;
+            }
+        }
+    }
 }
