@@ -564,6 +564,7 @@ namespace Autodesk.Internal.Windows
                      {
                          AssocPanel.Items.RemoveAt(index);
                      }
+                     Evaluate();
                  }
              }
 
@@ -819,7 +820,7 @@ namespace Autodesk.Internal.Windows
                     return false;
                 }
 
-                return object.ReferenceEquals(a, b) &&
+                return a.Panel == b.Panel &&
                        ((a.X == b.X) && (a.Y == b.Y));
             }
             public static bool operator !=(RibbonItemIndex a, RibbonItemIndex b)
@@ -833,7 +834,7 @@ namespace Autodesk.Internal.Windows
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return (Panel?.GetHashCode() ?? 0) ^ X ^ (Y << 16);
             }
         }
 
@@ -841,7 +842,7 @@ namespace Autodesk.Internal.Windows
 
         #region Modifycation Methods
 
-        public void Insert(RibbonItem target, RibbonItem item, bool append, bool noDisplace, bool appendAsNewRow)
+        public void Insert(RibbonItem target, RibbonItem item, bool append, bool noDisplace, bool appendAsNewRow = false)
         {
             RibbonRowPanel containingPanel = target.Parent as RibbonRowPanel;
             if (containingPanel != null && Panels.ContainsKey(containingPanel))
@@ -872,12 +873,12 @@ namespace Autodesk.Internal.Windows
 
         }
 
-        public void Insert(RibbonItemIndex rii, RibbonItem item, bool noDisplace)
+        public void Insert(RibbonItemIndex rii, RibbonItem item, bool noDisplace = false)
         {
             Insert(rii.Panel, rii.X, rii.Y, item, noDisplace);
         }
 
-        public void Insert(RibbonRowPanel rp, int x, int y, RibbonItem item, bool noDisplace)
+        public void Insert(RibbonRowPanel rp, int x, int y, RibbonItem item, bool noDisplace = false)
         {
 
            // Change notifications are paused so the recursive edits reach the UI as one update.
@@ -904,9 +905,9 @@ namespace Autodesk.Internal.Windows
             {
                 if (noDisplace)
                 {
-                    // With noDisplace, the pushed-out item stays in the same column, right after
-                    // x.
-                    valP.Insert(x + 1, y, removedItem);
+                    // With noDisplace, the pushed-out item stays in the same row, right after the
+                    // inserted item, or after the row's last item when the item itself came back.
+                    rp.Items.Insert(rp.Items.IndexOf(removedItem == item ? valP[x - 1, y] : item) + 1, removedItem);
                     valP.Evaluate();
                 }
                 else if (rp != Panels.Keys.Last()) // Not last column in the item? Then remove the last element of that item and append it to the beginning of the next column (as a future placeholder, likely)
@@ -958,7 +959,7 @@ namespace Autodesk.Internal.Windows
         /// Removes an item from the ribbon column structure, but tries to fill any vacated space with another item
         /// (so performs a recursive swap down the columns)
         /// </summary>
-        public void Remove(RibbonItem target, bool preserveEmptyRow, bool preserveColumn, bool keepEmptyColumn)
+        public void Remove(RibbonItem target, bool preserveEmptyRow = false, bool preserveColumn = false, bool keepEmptyColumn = false)
         {
             SuspendLayout();
 
@@ -1294,7 +1295,7 @@ namespace Autodesk.Internal.Windows
         /// rowCount 3 gives P, B, P, B, P. Without an item, the loop overshoots to 6 items and the
         /// trailing break is dropped. With itemIndex 1 it gives P, B, item, B, P.
         /// </summary>
-        public static RibbonRowPanel CreateColumn(int rowCount, RibbonItem item, int? itemIndex)
+        public static RibbonRowPanel CreateColumn(int rowCount, RibbonItem item = null, int? itemIndex = null)
         {
             RibbonRowPanel newPanel = new RibbonRowPanel();
             if (item == null || !itemIndex.HasValue)
@@ -1374,7 +1375,7 @@ namespace Autodesk.Internal.Windows
             RibbonColumnSet rr = CreateFrom(rp, p, null);
 
 
-            rr.FillColumns();
+            rr?.FillColumns();
 
 
             return rr;
@@ -1395,7 +1396,7 @@ namespace Autodesk.Internal.Windows
                 if (panelInfo.RowCount < panelInfo.MaxRowCount)
                 {
                     // Minimum: 3 rows
-                    while (pi.Items.Count < panelInfo.MaxRowCount * 2 - 1)
+                    while (pi.Items.Count(x => x is RibbonRowBreak) < panelInfo.MaxRowCount)
                     {
                         if (!(pi.Items.Last() is RibbonRowBreak))
                         {

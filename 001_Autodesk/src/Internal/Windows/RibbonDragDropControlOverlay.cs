@@ -110,8 +110,8 @@ namespace Autodesk.Internal.Windows
         {
             // The nearest enclosing frame is tried in this order. Its size is locked during a
             // resize, and it is searched to re-find the tracked element.
-            this.PanelFrame = context.FindVisualParent<RibbonPanelFrame>() ?? 
-                context.FindVisualParent<Private.Windows.RibbonPanelControl>() ?? 
+            this.PanelFrame = (FrameworkElement)context.FindVisualParent<RibbonPanelFrame>() ?? 
+                (FrameworkElement)context.FindVisualParent<Private.Windows.RibbonPanelControl>() ?? 
                 context.FindVisualParent<Private.Windows.PanelView>();
             
             this.Data = context.DataContext as RibbonItem;
@@ -138,6 +138,7 @@ namespace Autodesk.Internal.Windows
                     var index = root.Items.IndexOf((RibbonItem)this.OriginalParentPanel) - 1;
                     this.OriginalRightPanel = index >= 0 ? root.Items[index] as RibbonRowPanel : null;
                 }
+                CreateContextMenu();
             }
         }
 

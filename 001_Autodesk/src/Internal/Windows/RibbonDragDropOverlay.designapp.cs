@@ -150,11 +150,11 @@ namespace Autodesk.Internal.Windows
 
             // The theme chosen here is static and is replaced by each new overlay, so every
             // overlay uses whichever theme was chosen last.
-            if (ComponentManager.CurrentTheme == Autodesk.Internal.Windows.Themes.Dark)
+            if (ComponentManager.CurrentTheme == Autodesk.Internal.Windows.ThemeColorType.Dark)
             {
                 currentTheme = Themes["RibbonDragDropTheme_Dark"];
             }
-            else if (ComponentManager.CurrentTheme == Autodesk.Internal.Windows.Themes.Light)
+            else if (ComponentManager.CurrentTheme == Autodesk.Internal.Windows.ThemeColorType.Light)
             {
                 currentTheme = Themes["RibbonDragDropTheme_Light"];
             }
@@ -287,10 +287,10 @@ namespace Autodesk.Internal.Windows
                             frame.DraggingStateChanged -= FloatingPanel_DraggingStateChanged;
                         }
                     }
-                    // Only Opened is detached here. The Closed handler stays on the popup.
                     if (overlay.Value.ParentControl is Popup)
                     {
                         (overlay.Value.ParentControl as Popup).Opened -= PanelSlideout_Opened;
+                        (overlay.Value.ParentControl as Popup).Closed -= PanelSlideout_Closed;
                     }
                     overlay.Key.Remove(overlay.Value);
                 }
@@ -361,7 +361,7 @@ namespace Autodesk.Internal.Windows
             RibbonSlideOutPanelPopup sop = sender as RibbonSlideOutPanelPopup;
             // * HACK FOR SLIDEOUTS THAT HAVE LEGACY UI THAT WAS FULLY CONSTRUCTED VIA A CUSTOM ICON UI (ie AFTER INIT template) -- may cause flicker on legacy UI
             sop.Child.Visibility = Visibility.Visible;
-            SlideoutOpened?.Invoke(sop, new RibbonDragDropSlideoutOpenedEventArgs(e == null ? RibbonDragDropSlideoutOpenedEventArgs.RibbonDragDropSlideoutOpenState.IsOpened : RibbonDragDropSlideoutOpenedEventArgs.RibbonDragDropSlideoutOpenState.Opened));
+            SlideoutOpened?.Invoke(sop, new RibbonDragDropSlideoutOpenedEventArgs(e == null ? RibbonDragDropSlideoutOpenedEventArgs.RibbonDragDropSlideoutOpenState.AlreadyOpened : RibbonDragDropSlideoutOpenedEventArgs.RibbonDragDropSlideoutOpenState.Opened));
             UpdateScreenLocation();
         }
 
@@ -966,7 +966,7 @@ namespace Autodesk.Internal.Windows
                                 };
                             }
                             DragStarted?.Invoke(this, System.EventArgs.Empty);
-                            System.Windows.Input.Mouse.OverrideCursor = RibbonDragDropOverlay.CurrentTheme.Cursors["RDD_HandGrab"] as System.Windows.Input.Cursor;
+                            System.Windows.Input.Mouse.OverrideCursor = (System.Windows.Input.Cursor)RibbonDragDropOverlay.CurrentTheme.Cursors["RDD_HandGrab"];
 
                             // if the parent item is in a slideout, set slideout keep open so that drop can occur
                             FrameworkElement fePopupPanel = hoverElement.FindTopVisualParentByDataContextType<RibbonPanel>();
@@ -1379,11 +1379,9 @@ namespace Autodesk.Internal.Windows
                 switch (m)
                 {
                     case Autodesk.Windows.NativeMethods.MouseMessages.WM_MOUSEMOVE:
-                        // Moves test the raw hook coordinates, but button down and up multiply
-                        // them by PerMonitorDpiScale first. ScreenLocations stores its rectangles
-                        // already multiplied by PerMonitorDpiScale, so the two paths only agree
-                        // where that scale is 1.0.
-                        RibbonDragDropOverlay overlay = IsMouseOverOverlay(new Point(mouseInfo.pt.X, mouseInfo.pt.Y));
+                        // Like button down and up, moves are scaled by PerMonitorDpiScale, the
+                        // scale that ScreenLocations stores its rectangles in.
+                        RibbonDragDropOverlay overlay = IsMouseOverOverlay(new Point(mouseInfo.pt.X * PerMonitorDpiScale, mouseInfo.pt.Y * PerMonitorDpiScale));
                         if (overlay != null)
                         {
                             overlay.Child_MouseMove(overlay, new MouseEventArgs(System.Windows.Input.Mouse.PrimaryDevice, Environment.TickCount));
@@ -1516,6 +1514,8 @@ namespace Autodesk.Internal.Windows
             {
                 DragDropCursorWindowData ddcwd = (DragDropCursorWindowData)CustomDragWindow.Tag;
                 ddcwd.SourceOverlay.StopPreviewTimer(ddcwd);
+                ddcwd.SourcePanelControl.MinHeight = 0;
+                ddcwd.SourcePanelControl.MinWidth = 0;
 
                 // Honestly, the source item really should be the same one we started our whole operation on (well after)
                 // but if it isn't, then something that still has a visibility of false could still end up sitting in your UI.

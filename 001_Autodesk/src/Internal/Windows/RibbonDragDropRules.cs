@@ -405,7 +405,7 @@ namespace Autodesk.Internal.Windows
                     // The set is rebuilt around the placeholder and compacted from column zero so
                     // empty rows collapse.
                     ddData.TargetColumnSet = RibbonColumnSet.CreateFrom(ddData.PlaceHolderData);
-                    ddData.TargetColumnSet.Compact(0);
+                    ddData.TargetColumnSet?.Compact(0);
                 }
                 ddData.DragDropType = RibbonDragDropOverlay.DragDropCursorWindowData.DropType.Column;
             }
@@ -489,7 +489,7 @@ namespace Autodesk.Internal.Windows
                     // The column set is split at the pointer with ratio 0.5, and the number of
                     // returned pieces decides where the large item goes.
                     var remainder = targetColumnSet.Split(targetItem, elemPt, 0.5);
-                    switch (remainder.Length)
+                    switch (remainder?.Length)
                     {
                         default:
                             break;
@@ -810,6 +810,7 @@ namespace Autodesk.Internal.Windows
                         ddData.ColumnDropOptions.RemoveEmptyRowOnCancel = false;
                     }
                     ddData.TargetColumnSet.CompactColumns();
+                    ddData.TargetColumnSet = null;
                     break;
                 case RibbonDragDropOverlay.DragDropCursorWindowData.DropType.Empty:
                     ddData.PlaceHolderData.Parent?.Items.Remove(ddData.PlaceHolderData);
@@ -818,7 +819,7 @@ namespace Autodesk.Internal.Windows
                         // we are supposed to have a container, presuming our previous function was
                         // supposed to add one as a placeholder
                         var container = ddData.TargetContainer as RibbonRowPanel;
-                        container.Parent?.Items.Remove(container);
+                        container?.Parent?.Items.Remove(container);
                         ddData.TargetColumnSet = null;
                         ddData.TargetContainer = null;
                     }
@@ -969,7 +970,7 @@ namespace Autodesk.Internal.Windows
                         ddData.SourceColumnSet?.Remove(ddData.SourceControlData, true, true);
                     }
                     ddData.TargetColumnSet.Remove(ddData.PlaceHolderData, false, !reverseRemoveNecessary, true);
-                    var ourParentRowPanel = ddData.PlaceHolderData.Parent as RibbonRowPanel;
+                    var ourParentRowPanel = targetItemIdx.Panel;
                     ddData.TargetColumnSet.Insert(targetItemIdx, ddData.SourceControlData);
                     ddData.TargetColumnSet.CompactColumns();
                     // Neighbours are read around the final cell and logged as left, up, right,
@@ -1232,6 +1233,8 @@ namespace Autodesk.Internal.Windows
                     {
                         int iiPanel = ucs.IndexOfFirstSubPanel + ucs.IndexOf(currCoord.Panel);
                         var remainder = ucs.Split(btn, new Point(0, 0), 1.0);
+                        if (remainder == null)
+                            return true;
                         ucs.Remove(btn, true, true);
                         switch (remainder.Length)
                         {
@@ -1251,7 +1254,9 @@ namespace Autodesk.Internal.Windows
                                 }
                                 break;
                             case 2:
-                                ucs.ParentPanel.Items.Insert(ucs.ParentPanel.Items.IndexOf(remainder[1]), btn);
+                                // The split-off column is gone when the button was all it held.
+                                int i2 = ucs.ParentPanel.Items.IndexOf(remainder[1]);
+                                ucs.ParentPanel.Items.Insert(i2 >= 0 ? i2 : ucs.ParentPanel.Items.IndexOf(remainder[0]) + 1, btn);
                                 break;
                         }
                     }
