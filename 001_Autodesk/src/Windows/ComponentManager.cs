@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.Windows.Interop;
 using Autodesk.Internal.Windows;
 using Autodesk.Private.Windows;
 
@@ -12,6 +13,12 @@ namespace Autodesk.Windows
     [PublicApi]
     public static class ComponentManager
     {
+        #region Constants
+        // the range of the Win32 keyboard messages
+        private const int WM_KEYFIRST = 0x0100;
+        private const int WM_KEYLAST = 0x0109;
+        #endregion
+
         #region Private Data
         // this is backing data for the CurrentTheme property
         private static ThemeColorType mnCurrentTheme;
@@ -21,15 +28,38 @@ namespace Autodesk.Windows
 
         // this is backing data for the ToolTipSettings property
         private static readonly ToolTipSettings mToolTipSettings = new ToolTipSettings();
+
+        // this is backing data for the Ribbon property
+        private static RibbonControl mRibbon;
+
+        // set on a thread once its message filter relays the host's key messages
+        [ThreadStatic]
+        private static bool mbIsHostKeyFilterInstalled;
         #endregion
 
         #region Accessors
         /// <summary>
         /// Gets the ribbon: the <see cref="RibbonControl"/> created last; null before the host
-        /// creates one.
+        /// creates one. From then on the key messages of the ribbon's thread are relayed to
+        /// <see cref="HostApplicationKeyPressed"/>.
         /// </summary>
         [PublicApi]
-        public static RibbonControl Ribbon { get; internal set; }
+        public static RibbonControl Ribbon
+        {
+            get
+            {
+                return mRibbon;
+            }
+            internal set
+            {
+                mRibbon = value;
+                if (!mbIsHostKeyFilterInstalled)
+                {
+                    ComponentDispatcher.ThreadFilterMessage += ComponentDispatcher_ThreadFilterMessage;
+                    mbIsHostKeyFilterInstalled = true;
+                }
+            }
+        }
 
         /// <summary>
         /// Gets or sets the theme of the components; a change is passed on to the InfoCenter.
@@ -117,6 +147,12 @@ namespace Autodesk.Windows
         /// <see cref="CurrentTheme"/> again.
         /// </summary>
         internal static event EventHandler InfoCenterThemeUpdateRequested;
+
+        /// <summary>
+        /// Raised for each keyboard message of the host application, before it is dispatched; a
+        /// handler that sets IsSuccess keeps the message from the host.
+        /// </summary>
+        internal static event EventHandler<WindowsMessageEventArgs> HostApplicationKeyPressed;
         #endregion
 
         #region Internal interface
@@ -137,6 +173,18 @@ namespace Autodesk.Windows
             EventHandler<UIElementActivatedEventArgs> handler = UIElementActivated;
             if (handler != null)
                 handler(null, new UIElementActivatedEventArgs(ui, item));
+        }
+
+        // relays the keyboard messages of the thread's message loop
+        private static void ComponentDispatcher_ThreadFilterMessage(ref MSG msg, ref bool handled)
+        {
+            EventHandler<WindowsMessageEventArgs> handler = HostApplicationKeyPressed;
+            if (handled || handler == null || msg.message < WM_KEYFIRST || msg.message > WM_KEYLAST)
+                return;
+
+            WindowsMessageEventArgs args = new WindowsMessageEventArgs((uint)msg.message, msg.wParam, msg.lParam, msg.hwnd);
+            handler(null, args);
+            handled = args.IsSuccess;
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using Autodesk.Internal.Windows;
 using Autodesk.Private.Windows;
 
 namespace Autodesk.Windows
@@ -15,11 +16,19 @@ namespace Autodesk.Windows
     /// covers the ribbon; a control that opens a menu moves them a level down into it and back up
     /// when the menu closes. A level shows, beside each visible control under its root that can be
     /// activated from the keyboard and shows a ribbon item with a key tip, that key tip; typing it
-    /// activates the control.
+    /// activates the control. While key tips are on, the characters the host's window gets are
+    /// typed into them, and Escape on the first level turns them off.
     /// </summary>
     [PublicApi]
     public class KeyTipManager
     {
+        #region Constants
+        // the Win32 messages and key taken from the host while key tips are on
+        private const uint WM_KEYDOWN = 0x0100;
+        private const uint WM_CHAR = 0x0102;
+        private const int VK_ESCAPE = 0x1B;
+        #endregion
+
         #region Private Data
         // the components of the levels entered, the current one on top; empty while key tips are off
         private readonly Stack<KeyTipComponent> mLevels = new Stack<KeyTipComponent>();
@@ -35,6 +44,16 @@ namespace Autodesk.Windows
 
         // this is backing data for the KeyTipsDisabled property
         private bool mbKeyTipsDisabled;
+        #endregion
+
+        #region Constructor
+        /// <summary>
+        /// Creates the manager; it takes the host's keys while key tips are on.
+        /// </summary>
+        internal KeyTipManager()
+        {
+            ComponentManager.HostApplicationKeyPressed += HostApplicationKeyPressed;
+        }
         #endregion
 
         #region Accessors
@@ -161,6 +180,24 @@ namespace Autodesk.Windows
         #endregion
 
         #region Private Methods
+        // deeper levels are menus, which take their own keys and pass the typed text on
+        private void HostApplicationKeyPressed(object sender, WindowsMessageEventArgs e)
+        {
+            if (mLevels.Count != 1)
+                return;
+
+            if (e.Parameters.message == WM_CHAR)
+            {
+                ProcessKey((char)e.Parameters.wParam.ToInt32());
+                e.IsSuccess = true;
+            }
+            else if (e.Parameters.message == WM_KEYDOWN && e.Parameters.wParam.ToInt32() == VK_ESCAPE)
+            {
+                IsActive = false;
+                e.IsSuccess = true;
+            }
+        }
+
         // shows the current level once the component that opened it has shown and taken the focus
         private void ShowLevelLater()
         {
