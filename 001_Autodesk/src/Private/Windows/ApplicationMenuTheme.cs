@@ -24,7 +24,7 @@ namespace Autodesk.Private.Windows
         /// </summary>
         public static readonly DependencyProperty MenuBackgroundProperty =
             DependencyProperty.Register("Background", typeof(Brush),
-                typeof(Autodesk.Internal.Windows.RibbonTheme), new FrameworkPropertyMetadata(null,
+                typeof(ApplicationMenuTheme), new FrameworkPropertyMetadata(null,
                     FrameworkPropertyMetadataOptions.AffectsRender));
 
         [DefaultValueAttribute(null)]

@@ -71,7 +71,7 @@ namespace Autodesk.Private.Windows
                 else if (!double.IsInfinity(measureSize.Height))
                 {
                     //round down to the nearest multiple of ItemHeight
-                    Int32 rows = (Int32)Math.Floor((measureSize.Height - offsetY) / panel.ItemHeight);
+                    Int32 rows = Math.Max(0, (Int32)Math.Floor((measureSize.Height - offsetY) / panel.ItemHeight));
                     measureSize.Height = panel.ItemHeight * rows + offsetY;
                 }
             }

@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Threading;
 using Autodesk.Internal.InfoCenter;
-using Autodesk.Internal.Interop;
-using Autodesk.Internal.Utils;
 using Autodesk.Internal.Windows;
-using Autodesk.Internal.Windows.Behaviors;
-using Autodesk.Internal.Windows.Utilities;
 using Autodesk.Windows;
 
 namespace Autodesk.Internal.Windows.ToolBars
