@@ -21,6 +21,9 @@ namespace Autodesk.Windows
 
         // this is backing data for the ToolTipSettings property
         private static readonly ToolTipSettings mToolTipSettings = new ToolTipSettings();
+
+        // this is backing data for the ApplicationMenu property
+        private static readonly ApplicationMenu mApplicationMenu = new ApplicationMenu();
         #endregion
 
         #region Accessors
@@ -60,6 +63,18 @@ namespace Autodesk.Windows
             get
             {
                 return mSettings;
+            }
+        }
+
+        /// <summary>
+        /// Gets the application menu: its items, and whether it is open.
+        /// </summary>
+        [PublicApi]
+        public static ApplicationMenu ApplicationMenu
+        {
+            get
+            {
+                return mApplicationMenu;
             }
         }
 

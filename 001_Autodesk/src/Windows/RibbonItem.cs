@@ -721,7 +721,7 @@ namespace Autodesk.Windows
         {
             get
             {
-                return mToolTip;
+                return Autodesk.Private.Windows.ToolTipResolver.Create(mToolTip);
             }
         }
         #endregion

@@ -228,7 +228,7 @@ namespace Autodesk.Private.Windows
 			}
 		}
 
-		private void ToggleSubMenu()
+		internal void ToggleSubMenu()
 		{
 			// The key tip level follows the new state: one level down on open, one up on close,
 			// keeping both in step.

@@ -289,6 +289,18 @@ namespace Autodesk.Private.Windows
             typeof(FrameworkElement),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 
+      /// <summary>
+      /// The style applied to the element or its nearest styled ancestor, as a whole; the toggle
+      /// button brushes are read from it (see GetItemStyleProperties)
+      /// </summary>
+
+      public readonly static System.Windows.DependencyProperty ItemStylePropertiesProperty =
+         DependencyProperty.Register(
+            "ItemStyleProperties",
+            typeof(RibbonItemStyle),
+            typeof(System.Windows.FrameworkElement),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+
       #endregion Static Resources
 
 
@@ -331,6 +343,7 @@ namespace Autodesk.Private.Windows
          elem.ClearValue(ComboBoxBorderBrushProperty);
          elem.ClearValue(UseMinWidthAsStartingWidthProperty);
          elem.ClearValue(HostControlProperty);
+         elem.ClearValue(ItemStylePropertiesProperty);
       } 
 
       /// <summary>
@@ -493,6 +506,15 @@ namespace Autodesk.Private.Windows
       public static void SetIsPreviewing(FrameworkElement elem, bool value)
       {
          elem.SetValue(IsPreviewingProperty, value);
+      }
+
+      /// <summary>
+      /// Returns the style applied to elem or its nearest styled ancestor; where none was applied,
+      /// a fresh style, whose brushes are unset.
+      /// </summary>
+      public static RibbonItemStyle GetItemStyleProperties(FrameworkElement elem)
+      {
+         return (RibbonItemStyle)elem.GetValue(ItemStylePropertiesProperty) ?? new RibbonItemStyle();
       }
 
       #endregion Derived Resources
@@ -724,6 +746,198 @@ namespace Autodesk.Private.Windows
          }
       }
 
+      public System.Windows.Media.Brush ToggleButtonCheckedPressedBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonCheckedPressedBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonCheckedPressedBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonCheckedPressedBorderBrush
+      {
+         get
+         {
+            return mToggleButtonCheckedPressedBorderBrush;
+         }
+         set
+         {
+            mToggleButtonCheckedPressedBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonCheckedRollOverBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonCheckedRollOverBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonCheckedRollOverBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonCheckedRollOverBorderBrush
+      {
+         get
+         {
+            return mToggleButtonCheckedRollOverBorderBrush;
+         }
+         set
+         {
+            mToggleButtonCheckedRollOverBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonCheckedBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonCheckedBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonCheckedBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonCheckedBorderBrush
+      {
+         get
+         {
+            return mToggleButtonCheckedBorderBrush;
+         }
+         set
+         {
+            mToggleButtonCheckedBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonIndeterminatePressedBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonIndeterminatePressedBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonIndeterminatePressedBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonIndeterminatePressedBorderBrush
+      {
+         get
+         {
+            return mToggleButtonIndeterminatePressedBorderBrush;
+         }
+         set
+         {
+            mToggleButtonIndeterminatePressedBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonIndeterminateRollOverBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonIndeterminateRollOverBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonIndeterminateRollOverBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonIndeterminateRollOverBorderBrush
+      {
+         get
+         {
+            return mToggleButtonIndeterminateRollOverBorderBrush;
+         }
+         set
+         {
+            mToggleButtonIndeterminateRollOverBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonIndeterminateBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonIndeterminateBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonIndeterminateBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonIndeterminateBorderBrush
+      {
+         get
+         {
+            return mToggleButtonIndeterminateBorderBrush;
+         }
+         set
+         {
+            mToggleButtonIndeterminateBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonPressedBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonPressedBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonPressedBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonPressedBorderBrush
+      {
+         get
+         {
+            return mToggleButtonPressedBorderBrush;
+         }
+         set
+         {
+            mToggleButtonPressedBorderBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonRollOverBackgroundBrush
+      {
+         get
+         {
+            return mToggleButtonRollOverBackgroundBrush;
+         }
+         set
+         {
+            mToggleButtonRollOverBackgroundBrush = value;
+         }
+      }
+
+      public System.Windows.Media.Brush ToggleButtonRollOverBorderBrush
+      {
+         get
+         {
+            return mToggleButtonRollOverBorderBrush;
+         }
+         set
+         {
+            mToggleButtonRollOverBorderBrush = value;
+         }
+      }
+
       #endregion Object Model
 
       #region Internal Methods
@@ -762,6 +976,10 @@ namespace Autodesk.Private.Windows
          // descendant that carries no style of its own reads this element back from
          // GetHostControl. That is the nearest ancestor-or-self on which a style was applied.
          elem.SetValue(HostControlProperty, elem);
+
+         // The style itself travels down the tree too, for the values read through
+         // GetItemStyleProperties.
+         elem.SetValue(ItemStylePropertiesProperty, this);
       }
 
       #endregion Internal Methods
@@ -787,5 +1005,21 @@ namespace Autodesk.Private.Windows
       private bool mbUseMinWidthAsStartingWidth;
       private RibbonItemSize? mnCollapsedSize;
       private bool mbIsCollapsed;
+      private System.Windows.Media.Brush mToggleButtonCheckedPressedBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonCheckedPressedBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonCheckedRollOverBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonCheckedRollOverBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonCheckedBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonCheckedBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonIndeterminatePressedBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonIndeterminatePressedBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonIndeterminateRollOverBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonIndeterminateRollOverBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonIndeterminateBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonIndeterminateBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonPressedBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonPressedBorderBrush;
+      private System.Windows.Media.Brush mToggleButtonRollOverBackgroundBrush;
+      private System.Windows.Media.Brush mToggleButtonRollOverBorderBrush;
    }
 }

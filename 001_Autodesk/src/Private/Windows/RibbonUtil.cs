@@ -43,7 +43,9 @@ namespace Autodesk.Private.Windows
 
         #region Generic resources
 
-        private static ResourceDictionary mGenericResources;
+        // a ResourceDictionary, held as object: a field of a WPF type would make loading this
+        // class load WPF, also for the helpers that need none (UidGenerator's)
+        private static object mGenericResources;
 
         /// <summary>
         /// This library's generic resource dictionary, Themes/Generic.xaml, loaded once. The
@@ -56,10 +58,11 @@ namespace Autodesk.Private.Windows
             {
                 if (mGenericResources == null)
                 {
-                    mGenericResources = new ResourceDictionary();
-                    mGenericResources.Source = new Uri("/AlneRa;component/Themes/Generic.xaml", UriKind.Relative);
+                    ResourceDictionary resources = new ResourceDictionary();
+                    resources.Source = new Uri("/AlneRa;component/Themes/Generic.xaml", UriKind.Relative);
+                    mGenericResources = resources;
                 }
-                return mGenericResources;
+                return (ResourceDictionary)mGenericResources;
             }
         }
 

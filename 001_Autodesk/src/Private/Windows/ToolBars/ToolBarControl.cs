@@ -7,8 +7,8 @@ namespace Autodesk.Private.Windows.ToolBars
 {
     /// <summary>
     /// Shows the <see cref="ToolBarSource"/> that is its DataContext: its items side by side in a
-    /// ToolBarControlPanel, which moves those that do not fit into <see cref="OverflowItems"/>, shown
-    /// in an overflow pop-up.
+    /// ToolBarControlPanel, which moves those that do not fit into <see cref="OverflowItems"/>; those
+    /// are shown in the overflow pop-up, in the panel its template names PART_OverflowPanel.
     /// </summary>
     [PrivateUseOnly]
     public class ToolBarControl : ItemsControl
@@ -37,8 +37,9 @@ namespace Autodesk.Private.Windows.ToolBars
 
         public ToolBarControl()
         {
-            // A toolbar lives outside a ribbon, so it takes its style from the generic resources
-            // itself.
+            // A toolbar lives outside a ribbon, so it takes its style, and the styles and item
+            // templates inside it, from the generic resources itself.
+            Resources.MergedDictionaries.Add(RibbonUtil.GenericResources);
             Style = (Style)RibbonUtil.GetGenericResourceStrict(typeof(ToolBarControl));
         }
 
@@ -96,6 +97,28 @@ namespace Autodesk.Private.Windows.ToolBars
                     menu.ClearValue(DataContextProperty);
             }
             return menu;
+        }
+
+        /// <summary>
+        /// Opening the overflow fills its panel with a view of each overflow item.
+        /// </summary>
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+
+            Panel overflowPanel = GetTemplateChild("PART_OverflowPanel") as Panel;
+            if (e.Property != IsOverflowOpenProperty || !IsOverflowOpen || overflowPanel == null)
+                return;
+
+            overflowPanel.Children.Clear();
+            foreach (RibbonItem item in OverflowItems)
+            {
+                overflowPanel.Children.Add(new ContentPresenter
+                {
+                    Content = item,
+                    ContentTemplate = (DataTemplate)RibbonUtil.GetGenericResourceStrict("RibbonItemControlTemplate")
+                });
+            }
         }
 
         /// <summary>

@@ -16,11 +16,17 @@ namespace Autodesk.Private.Windows.ToolBars
             IRibbonPopup popup = DataContext as IRibbonPopup;
             if (popup == null) return;
 
-            // IsChecked is nullable, so an indeterminate state notifies neither open nor close.
-            if (IsChecked == true)
-                popup.OnOpened(e);
-            else if (IsChecked == false)
-                popup.OnClosed(e);
+            popup.OnOpened(e);
+        }
+
+        protected override void OnUnchecked(RoutedEventArgs e)
+        {
+            base.OnUnchecked(e);
+
+            IRibbonPopup popup = DataContext as IRibbonPopup;
+            if (popup == null) return;
+
+            popup.OnClosed(e);
         }
     }
 }
