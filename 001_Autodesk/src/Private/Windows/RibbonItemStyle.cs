@@ -510,11 +510,12 @@ namespace Autodesk.Private.Windows
 
       /// <summary>
       /// Returns the style applied to elem or its nearest styled ancestor; where none was applied,
-      /// a fresh style, whose brushes are unset.
+      /// the generic resource "DefaultRibbonItemStyle".
       /// </summary>
       public static RibbonItemStyle GetItemStyleProperties(FrameworkElement elem)
       {
-         return (RibbonItemStyle)elem.GetValue(ItemStylePropertiesProperty) ?? new RibbonItemStyle();
+         return (RibbonItemStyle)elem.GetValue(ItemStylePropertiesProperty) ??
+            (RibbonItemStyle)ComponentManager.GetGenericResourceStrict("DefaultRibbonItemStyle");
       }
 
       #endregion Derived Resources
