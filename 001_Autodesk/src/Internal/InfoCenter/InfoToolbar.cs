@@ -1,17 +1,23 @@
 using System.Windows;
+using System.Windows.Media;
+using Autodesk.Internal.Windows;
 using Autodesk.Private.Windows;
 using Autodesk.Private.Windows.ToolBars;
+using Autodesk.Windows;
 
 namespace Autodesk.Internal.InfoCenter
 {
     /// <summary>
-    /// The toolbar of the InfoCenter.
+    /// The toolbar of the InfoCenter; it follows the theme of the components
+    /// (ComponentManager.CurrentTheme).
     /// </summary>
     internal class InfoToolbar : ToolBarControl
     {
         public InfoToolbar()
         {
             Style = (Style)RibbonUtil.GetGenericResourceStrict(typeof(InfoToolbar));
+            ApplyTheme();
+            ComponentManager.InfoCenterThemeUpdateRequested += (sender, e) => ApplyTheme();
         }
 
         /// <summary>
@@ -24,6 +30,13 @@ namespace Autodesk.Internal.InfoCenter
             if (panel != null)
                 panel.InvalidateMeasure();
             InvalidateMeasure();
+        }
+
+        private void ApplyTheme()
+        {
+            bool dark = ComponentManager.CurrentTheme == ThemeColorType.Dark;
+            Background = dark ? Brushes.DimGray : Brushes.WhiteSmoke;
+            Foreground = dark ? Brushes.White : Brushes.Black;
         }
     }
 }

@@ -60,6 +60,8 @@ namespace Autodesk.Private.Windows
             view.CustomSort = new CustomGroupSort();
             view.GroupDescriptions.Clear();
             view.GroupDescriptions.Add(new MenuGroupDescription());
+            view.LiveSortingProperties.Clear();
+            view.LiveGroupingProperties.Clear();
             foreach (string name in new[] { ApplicationMenuItem.IsPinnedPropertyName, ApplicationMenuItem.GroupNamePropertyName, ApplicationMenuItem.PinOrderPropertyName, RibbonItem.TextPropertyName })
             {
                 view.LiveSortingProperties.Add(name);

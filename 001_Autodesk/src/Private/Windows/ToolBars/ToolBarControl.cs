@@ -106,8 +106,10 @@ namespace Autodesk.Private.Windows.ToolBars
         {
             base.OnPropertyChanged(e);
 
+            if (e.Property != IsOverflowOpenProperty || !IsOverflowOpen)
+                return;
             Panel overflowPanel = GetTemplateChild("PART_OverflowPanel") as Panel;
-            if (e.Property != IsOverflowOpenProperty || !IsOverflowOpen || overflowPanel == null)
+            if (overflowPanel == null)
                 return;
 
             overflowPanel.Children.Clear();
