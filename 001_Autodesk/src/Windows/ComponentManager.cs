@@ -35,6 +35,9 @@ namespace Autodesk.Windows
         // set on a thread once its message filter relays the host's key messages
         [ThreadStatic]
         private static bool mbIsHostKeyFilterInstalled;
+
+        // this is backing data for the ApplicationMenu property
+        private static readonly ApplicationMenu mApplicationMenu = new ApplicationMenu();
         #endregion
 
         #region Accessors
@@ -90,6 +93,18 @@ namespace Autodesk.Windows
             get
             {
                 return mSettings;
+            }
+        }
+
+        /// <summary>
+        /// Gets the application menu: its items, and whether it is open.
+        /// </summary>
+        [PublicApi]
+        public static ApplicationMenu ApplicationMenu
+        {
+            get
+            {
+                return mApplicationMenu;
             }
         }
 
