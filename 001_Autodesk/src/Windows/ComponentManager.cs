@@ -38,6 +38,9 @@ namespace Autodesk.Windows
 
         // this is backing data for the ApplicationMenu property
         private static readonly ApplicationMenu mApplicationMenu = new ApplicationMenu();
+
+        // this is backing data for the RibbonDragDropManager property
+        private static RibbonDragDropManager mRibbonDragDropManager;
         #endregion
 
         #region Accessors
@@ -146,6 +149,21 @@ namespace Autodesk.Windows
             get
             {
                 return Settings.KeyTipManager.IsVisible;
+            }
+        }
+
+        /// <summary>
+        /// Gets the manager of ribbon customization by drag and drop; a ribbon's
+        /// <see cref="RibbonControl.DragAndDropActive"/> starts and stops it for that ribbon.
+        /// </summary>
+        [PublicApi]
+        public static RibbonDragDropManager RibbonDragDropManager
+        {
+            get
+            {
+                if (mRibbonDragDropManager == null)
+                    mRibbonDragDropManager = new RibbonDragDropManager();
+                return mRibbonDragDropManager;
             }
         }
         #endregion

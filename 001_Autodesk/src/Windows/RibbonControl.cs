@@ -8,6 +8,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Documents;
 using Autodesk.Internal.Windows;
 using Autodesk.Private.Windows;
 
@@ -68,6 +69,9 @@ namespace Autodesk.Windows
 
         // the template part that shows the panels of the active tab
         private ItemsControl mPanelsHost;
+
+        // this is backing data for the DragAndDropActive property
+        private bool mbDragAndDropActive;
         #endregion
 
         #region Constructor
@@ -163,10 +167,31 @@ namespace Autodesk.Windows
         }
 
         /// <summary>
-        /// Gets or sets whether the ribbon is being customized by drag and drop.
+        /// Gets or sets whether the ribbon is being customized by drag and drop: setting it puts
+        /// the drag and drop overlay of <see cref="ComponentManager.RibbonDragDropManager"/> over
+        /// the ribbon's PART_DockPanel, clearing it takes the overlay away.
         /// </summary>
         [PublicApi]
-        public bool DragAndDropActive { get; set; }
+        public bool DragAndDropActive
+        {
+            get
+            {
+                return mbDragAndDropActive;
+            }
+            set
+            {
+                if (mbDragAndDropActive == value)
+                    return;
+
+                mbDragAndDropActive = value;
+                DockPanel dockPanel = GetTemplateChild("PART_DockPanel") as DockPanel;
+                AdornerLayer adornerLayer = (dockPanel != null) ? AdornerLayer.GetAdornerLayer(dockPanel) : null;
+                if (value)
+                    ComponentManager.RibbonDragDropManager.Initialize(this, adornerLayer, dockPanel);
+                else
+                    ComponentManager.RibbonDragDropManager.Destroy(this, adornerLayer);
+            }
+        }
 
         /// <summary>
         /// Gets the frames of the panels of this ribbon that float.
@@ -354,6 +379,7 @@ namespace Autodesk.Windows
             frame.Closed += Frame_Closed;
             mFloatingPanelFrames.Add(frame);
             frame.Show();
+            ComponentManager.RibbonDragDropManager.FireFloatingPanelFrameCreatedEvent(frame);
         }
 
         private void CloseFrame(RibbonPanel panel)
