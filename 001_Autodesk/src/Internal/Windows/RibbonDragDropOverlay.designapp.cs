@@ -267,8 +267,8 @@ namespace Autodesk.Internal.Windows
                 PanelSlideout_Opened(rpc.PanelPopup, null);
             }
 
-            // Each call adds another pair of handlers, so a panel visited on every ReinitOverlay
-            // can end up with repeated Opened and Closed handlers.
+            // Each call adds another pair of handlers; DestroyAdditionalOverlays takes them off
+            // again for the popups that got an overlay.
             rpc.PanelPopup.Opened += PanelSlideout_Opened;
             rpc.PanelPopup.Closed += PanelSlideout_Closed;
         }
