@@ -9,6 +9,7 @@ using System.Windows;
 using Autodesk.Internal.Windows;
 using System.Windows.Media.Animation;
 using Autodesk.Windows;
+using Autodesk.Internal.Windows.ToolBars;
 using System.Windows.Controls;
 
 
