@@ -190,9 +190,8 @@ namespace Autodesk.Internal.Windows
                 return overlays != null && overlays.Count > 0;
             }
             // Setting true with no overlays starts the mode on the current ribbon, if the feature
-            // is enabled. Setting false clears every ribbon's
-            // flag, drops all overlays and frees the shared overlay state, but leaves the static
-            // overlay event handlers attached.
+            // is enabled. Setting false clears every ribbon's flag, drops all overlays and frees
+            // the shared overlay state, but leaves the static overlay event handlers attached.
             set
             {
                 if (value && overlays == null && DragAndDropEnabled && ComponentManager.Ribbon != null)
