@@ -17,16 +17,6 @@ namespace Autodesk.Windows
         }
 
         /// <summary>
-        /// Constructs a UriKey for the entry key of the dictionary at uri.
-        /// </summary>
-        [PublicApi]
-        public UriKey(Uri uri, string key)
-        {
-            Uri = uri;
-            Key = key;
-        }
-
-        /// <summary>
         /// Gets or sets the URI of the resource dictionary.
         /// </summary>
         [PublicApi]

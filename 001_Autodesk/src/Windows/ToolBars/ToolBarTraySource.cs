@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using Autodesk.Internal.Windows.ToolBars;
 
 namespace Autodesk.Windows.ToolBars
@@ -9,7 +8,7 @@ namespace Autodesk.Windows.ToolBars
     /// theme.
     /// </summary>
     [PublicApi]
-    public class ToolBarTraySource : INotifyPropertyChanged
+    public class ToolBarTraySource
     {
         #region Private Data
         // the most toolbars the tray holds
@@ -17,9 +16,6 @@ namespace Autodesk.Windows.ToolBars
 
         // this is backing data for the Items property
         private readonly ToolBarSourceCollection mItems = new ToolBarSourceCollection();
-
-        // this is backing data for the Theme property
-        private ToolBarTheme mTheme;
         #endregion
 
         #region Constructor
@@ -51,25 +47,7 @@ namespace Autodesk.Windows.ToolBars
         /// Gets or sets the theme of the tray.
         /// </summary>
         [PublicApi]
-        [DefaultValue(null)]
-        public ToolBarTheme Theme
-        {
-            get { return mTheme; }
-            set
-            {
-                if (mTheme == value)
-                    return;
-
-                mTheme = value;
-                NotifyPropertyChanged(nameof(Theme));
-            }
-        }
-
-        /// <summary>
-        /// Raised after a property of the tray changed.
-        /// </summary>
-        [PublicApi]
-        public event PropertyChangedEventHandler PropertyChanged;
+        public ToolBarTheme Theme { get; set; }
         #endregion
 
         #region Protected Methods
@@ -95,16 +73,6 @@ namespace Autodesk.Windows.ToolBars
         {
             if (e.Item == null)
                 e.Exception = new ArgumentNullException("item");
-        }
-
-        /// <summary>
-        /// Raises <see cref="PropertyChanged"/> for the named property.
-        /// </summary>
-        protected void NotifyPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs(propertyName));
         }
         #endregion
     }

@@ -16,7 +16,9 @@ namespace Autodesk.Private.Windows.ToolBars
             IRibbonPopup popup = DataContext as IRibbonPopup;
             if (popup == null) return;
 
-            popup.OnOpened(e);
+            // IsChecked is nullable, so an indeterminate state notifies neither open nor close.
+            if (IsChecked == true)
+                popup.OnOpened(e);
         }
 
         protected override void OnUnchecked(RoutedEventArgs e)
