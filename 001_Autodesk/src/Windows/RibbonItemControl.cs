@@ -157,7 +157,12 @@ namespace Autodesk.Windows
                 return;
             }
 
+            // the main part of a split button shows and runs its Current, or the button itself
+            // while it has none
             RibbonCommandItem item = button.DataContext as RibbonCommandItem;
+            RibbonListButton listButton = item as RibbonListButton;
+            if (listButton != null && listButton.Current is RibbonCommandItem)
+                item = (RibbonCommandItem)listButton.Current;
             if (item == null)
                 return;
 
