@@ -23,13 +23,11 @@ namespace Autodesk.Private.Windows
         /// </summary>
         public static RibbonItem FindItem(string id, RibbonItemCollection items)
         {
-            if (string.IsNullOrEmpty(id) || items == null)
+            if (string.IsNullOrEmpty(id))
                 return null;
 
             foreach (RibbonItem item in items)
             {
-                if (item == null)
-                    continue;
                 if (string.CompareOrdinal(item.Id, id) == 0)
                     return item;
 
@@ -261,8 +259,9 @@ namespace Autodesk.Private.Windows
         /// <summary>
         /// Places the key tip of a button in the ribbon's tab bar: below the middle of the button
         /// while the whole ribbon shows at the top with its panels, so that the tip does not cover
-        /// the first row of panels; at the middle when the ribbon is docked at a side or floats.
-        /// Outside a ribbon the rect is returned as it is.
+        /// the first row of panels; at the middle when the ribbon is docked at the left or floats,
+        /// as the minimize button of the tab bar places its own. Outside a ribbon the rect is
+        /// returned as it is.
         /// </summary>
         public static Rect AdjustKeyTipLocationForButtonInTabBar(PanelTitleBarDock dock, Rect keyTipRect, FrameworkElement button)
         {
@@ -274,7 +273,7 @@ namespace Autodesk.Private.Windows
             {
                 if (!ribbon.IsTruncated && ribbon.Dock == RibbonDock.Top && ribbon.AutoHideMode != RibbonAutoHideMode.HidePanelBar)
                     rect.Y = button.ActualHeight / 2d + TextElement.GetFontSize(button) / 2d;
-                else if (ribbon.Dock != RibbonDock.Top)
+                else if (ribbon.Dock == RibbonDock.Left || ribbon.Dock == RibbonDock.Floating)
                     rect.Y = button.ActualHeight / 2d;
             }
             return rect;
