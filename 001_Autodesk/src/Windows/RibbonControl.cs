@@ -167,8 +167,8 @@ namespace Autodesk.Windows
         }
 
         /// <summary>
-        /// Gets or sets whether the ribbon is being customized by drag and drop: setting it puts
-        /// the drag and drop overlay of <see cref="ComponentManager.RibbonDragDropManager"/> over
+        /// Gets or sets whether the ribbon is being customized by drag and drop: setting it, once
+        /// the ribbon is shown, puts the drag and drop overlay of <see cref="ComponentManager.RibbonDragDropManager"/> over
         /// the ribbon's PART_DockPanel, clearing it takes the overlay away.
         /// </summary>
         [PublicApi]
@@ -180,12 +180,14 @@ namespace Autodesk.Windows
             }
             set
             {
-                if (mbDragAndDropActive == value)
+                DockPanel dockPanel = GetTemplateChild("PART_DockPanel") as DockPanel;
+                AdornerLayer adornerLayer = (dockPanel != null) ? AdornerLayer.GetAdornerLayer(dockPanel) : null;
+                // the overlay needs the shown ribbon's adorner layer, so before that the mode
+                // stays off
+                if (mbDragAndDropActive == value || (value && adornerLayer == null))
                     return;
 
                 mbDragAndDropActive = value;
-                DockPanel dockPanel = GetTemplateChild("PART_DockPanel") as DockPanel;
-                AdornerLayer adornerLayer = (dockPanel != null) ? AdornerLayer.GetAdornerLayer(dockPanel) : null;
                 if (value)
                     ComponentManager.RibbonDragDropManager.Initialize(this, adornerLayer, dockPanel);
                 else
