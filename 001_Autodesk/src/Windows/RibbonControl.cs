@@ -224,34 +224,30 @@ namespace Autodesk.Windows
         }
 
         /// <summary>
-        /// Measures the content; when it is wider than the room, collapses the last panel not
-        /// collapsed yet, and when a collapsed panel fits again, expands the first one. One panel
-        /// changes at a time: the change measures the ribbon again.
+        /// Measures the content and fits the panels to the room, all in this one measure: while the
+        /// first collapsed panel fits expanded, it is expanded, and while the panels' row is wider
+        /// than the room, the last panel not collapsed is collapsed. IsTruncated tells whether the
+        /// whole content, tab bar included, is still wider than the room.
         /// </summary>
         protected override Size MeasureOverride(Size constraint)
         {
             if (double.IsInfinity(constraint.Width))
                 return base.MeasureOverride(constraint);
 
-            double naturalWidth = base.MeasureOverride(new Size(double.PositiveInfinity, constraint.Height)).Width;
-            SetValue(IsTruncatedPropertyKey, naturalWidth > constraint.Width);
+            Size natural = new Size(double.PositiveInfinity, constraint.Height);
+            double naturalWidth = base.MeasureOverride(natural).Width;
 
             List<RibbonPanelControl> panels = (mPanelsHost != null && mPanelsHost.IsVisible)
                 ? mPanelsHost.FindAllVisualChildren<RibbonPanelControl>().ToList()
                 : new List<RibbonPanelControl>();
-            if (naturalWidth > constraint.Width)
-            {
-                RibbonPanelControl last = panels.LastOrDefault(p => !p.IsCollapsedNow);
-                if (last != null)
-                    last.IsCollapsedNow = true;
-            }
-            else
-            {
-                RibbonPanelControl first = panels.FirstOrDefault(p => p.IsCollapsedNow);
-                if (first != null && naturalWidth - first.DesiredSize.Width + first.ExpandedWidth <= constraint.Width)
-                    first.IsCollapsedNow = false;
-            }
+            RibbonPanelControl panel;
+            while ((panel = panels.FirstOrDefault(p => p.IsCollapsedNow)) != null
+                && mPanelsHost.DesiredSize.Width - panel.DesiredSize.Width + panel.ExpandedWidth <= constraint.Width)
+                naturalWidth = SetCollapsedAndMeasure(panel, false, natural);
+            while ((panel = panels.LastOrDefault(p => !p.IsCollapsedNow)) != null && mPanelsHost.DesiredSize.Width > constraint.Width)
+                naturalWidth = SetCollapsedAndMeasure(panel, true, natural);
 
+            SetValue(IsTruncatedPropertyKey, naturalWidth > constraint.Width);
             return base.MeasureOverride(constraint);
         }
 
@@ -296,6 +292,17 @@ namespace Autodesk.Windows
             panels.LiveFilteringProperties.Add(RibbonPanel.IsFloatingPropertyName);
             panels.IsLiveFiltering = true;
             mPanelsHost.ItemsSource = panels;
+        }
+
+        // collapses or expands the panel and measures the content again in the room, returning
+        // its width; the elements from the panel up to the ribbon are marked for measure, as each
+        // was measured in that room just before and would otherwise keep its size
+        private double SetCollapsedAndMeasure(RibbonPanelControl panel, bool collapsed, Size room)
+        {
+            panel.IsCollapsedNow = collapsed;
+            for (DependencyObject element = panel; element != this; element = RibbonUtil.GetVisualParent(element))
+                ((UIElement)element).InvalidateMeasure();
+            return base.MeasureOverride(room).Width;
         }
 
         private void MinimizeButton_Click(object sender, RoutedEventArgs e)
