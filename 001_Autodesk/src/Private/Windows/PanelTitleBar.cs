@@ -36,6 +36,16 @@ namespace Autodesk.Private.Windows
         }
 
         /// <summary>
+        /// Takes the press, so that a frame the panel floats in does not drag itself with it and
+        /// the button-up comes to the title bar.
+        /// </summary>
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            e.Handled = true;
+        }
+
+        /// <summary>
         /// Opens the slide-out of the panel.
         /// </summary>
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
