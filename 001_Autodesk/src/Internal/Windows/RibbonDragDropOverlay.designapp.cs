@@ -1192,6 +1192,8 @@ namespace Autodesk.Internal.Windows
                 //NB: need to make sure this tab is active
                 (ParentControl as RibbonControl).ActiveTab = tab;
                 tab.IsActive = true;
+                // the new tab's panel controls are made by the next layout
+                (ParentControl as RibbonControl).UpdateLayout();
                 ReinitOverlay();
             }
         }
