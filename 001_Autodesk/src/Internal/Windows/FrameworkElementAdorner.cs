@@ -5,15 +5,13 @@ using System.Windows.Media;
 namespace Autodesk.Internal.Windows
 {
     /// <summary>
-    /// An adorner that hosts one element. At <see cref="AdornerPosition.Default"/> the element
-    /// covers the adorned element; at the other positions it sits as a badge against a corner,
-    /// or centred on it.
+    /// An adorner that hosts one element, which covers the adorned element (the
+    /// <see cref="AdornerPosition.Default"/> position).
     /// </summary>
     public class FrameworkElementAdorner : Adorner
     {
         #region Private Data
         private FrameworkElement mChild;
-        private AdornerPosition mChildPosition = AdornerPosition.Default;
         #endregion
 
         #region Constructor
@@ -42,17 +40,10 @@ namespace Autodesk.Internal.Windows
         }
 
         /// <summary>
-        /// Gets or sets where the hosted element sits over the adorned element.
+        /// Gets or sets the position of the hosted element; the one arranged is
+        /// <see cref="AdornerPosition.Default"/>, covering the adorned element.
         /// </summary>
-        public AdornerPosition ChildPosition
-        {
-            get { return mChildPosition; }
-            set
-            {
-                mChildPosition = value;
-                InvalidateArrange();
-            }
-        }
+        public AdornerPosition ChildPosition { get; set; }
         #endregion
 
         #region Overrides
@@ -74,23 +65,7 @@ namespace Autodesk.Internal.Windows
 
         protected override Size ArrangeOverride(Size finalSize)
         {
-            if (mChild == null)
-                return finalSize;
-
-            Size adorned = AdornedElement.RenderSize;
-            if (mChildPosition == AdornerPosition.Default)
-            {
-                mChild.Arrange(new Rect(adorned));
-                return finalSize;
-            }
-            // Odd values are left corners, even ones right; 3, 4, 7 and 8 are bottom corners; 1 to
-            // 4 are centred on the corner.
-            int pos = (int)mChildPosition;
-            bool right = pos % 2 == 0, bottom = (pos - 1) % 4 >= 2, center = pos <= 4;
-            Size child = mChild.DesiredSize;
-            double x = (right ? adorned.Width : 0) - (center ? child.Width / 2 : (right ? child.Width : 0));
-            double y = (bottom ? adorned.Height : 0) - (center ? child.Height / 2 : (bottom ? child.Height : 0));
-            mChild.Arrange(new Rect(new Point(x, y), child));
+            mChild?.Arrange(new Rect(AdornedElement.RenderSize));
             return finalSize;
         }
         #endregion
