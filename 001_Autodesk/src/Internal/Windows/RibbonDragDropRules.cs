@@ -546,6 +546,7 @@ namespace Autodesk.Internal.Windows
                 {
                     panel.Items.Insert(0, ddData.PlaceHolderData);
                     ddData.TargetContainer = panel;
+                    ddData.TargetPanelControl = panelVisual;
                     ddData.TargetControlData = null;
                 }
                 else
