@@ -169,7 +169,8 @@ namespace Autodesk.Windows
         /// <summary>
         /// Gets or sets whether the ribbon is being customized by drag and drop: setting it, once
         /// the ribbon is shown, puts the drag and drop overlay of <see cref="ComponentManager.RibbonDragDropManager"/> over
-        /// the ribbon's PART_DockPanel, clearing it takes the overlay away.
+        /// the ribbon's PART_DockPanel, clearing it takes the overlay away and raises the manager's
+        /// DragDropActiveChanged with false.
         /// </summary>
         [PublicApi]
         public bool DragAndDropActive
@@ -191,7 +192,10 @@ namespace Autodesk.Windows
                 if (value)
                     ComponentManager.RibbonDragDropManager.Initialize(this, adornerLayer, dockPanel);
                 else
+                {
                     ComponentManager.RibbonDragDropManager.Destroy(this, adornerLayer);
+                    ComponentManager.RibbonDragDropManager.FireDragDropActiveChangedEvent(false);
+                }
             }
         }
 
