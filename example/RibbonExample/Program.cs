@@ -43,7 +43,7 @@ namespace RibbonExample
             window.Loaded += (sender, e) =>
             {
                 ComponentManager.RibbonDragDropManager.DragAndDropEnabled = true;
-                ComponentManager.RibbonDragDropManager.DragAndDropActive = true;
+                ribbon.DragAndDropActive = true;
             };
             new Application().Run(window);
         }

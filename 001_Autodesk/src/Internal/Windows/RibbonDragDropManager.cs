@@ -189,13 +189,11 @@ namespace Autodesk.Internal.Windows
             {
                 return overlays != null && overlays.Count > 0;
             }
-            // Setting true with no overlays starts the mode on the current ribbon, if the feature
-            // is enabled. Setting false clears every ribbon's flag, drops all overlays and frees
-            // the shared overlay state, but leaves the static overlay event handlers attached.
+            // Setting true with no overlays has no effect. Setting false clears every ribbon's
+            // flag, drops all overlays and frees the shared overlay state, but leaves the static
+            // overlay event handlers attached.
             set
             {
-                if (value && overlays == null && DragAndDropEnabled && ComponentManager.Ribbon != null)
-                    ComponentManager.Ribbon.DragAndDropActive = true;
                 if (overlays != null)
                 {
                     // The keys are copied first because changing a ribbon's flag may lead back
