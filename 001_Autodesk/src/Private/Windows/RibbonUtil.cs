@@ -187,12 +187,13 @@ namespace Autodesk.Private.Windows
 
         /// <summary>
         /// Returns the outermost element, the element itself or a visual ancestor, whose DataContext
-        /// is a T, or null.
+        /// is a T, or null. The walk ends at an item's view, a <see cref="RibbonItemControl"/>: the
+        /// container that an items control wraps the view in is not counted.
         /// </summary>
         public static FrameworkElement FindTopVisualParentByDataContextType<T>(this DependencyObject element)
         {
             FrameworkElement top = null;
-            for (DependencyObject current = element; current != null; current = GetVisualParent(current))
+            for (DependencyObject current = element; current != null && !(top is RibbonItemControl); current = GetVisualParent(current))
             {
                 FrameworkElement fe = current as FrameworkElement;
                 if (fe != null && fe.DataContext is T)
@@ -203,7 +204,8 @@ namespace Autodesk.Private.Windows
 
         /// <summary>
         /// Returns the outermost element, the element itself or a visual ancestor, that has the
-        /// same DataContext as the element, or null when the element has none.
+        /// same DataContext as the element, or null when the element has none. As above, the walk
+        /// ends at an item's view, a <see cref="RibbonItemControl"/>.
         /// </summary>
         public static FrameworkElement FindTopVisualParentByDataContext(this DependencyObject element)
         {
@@ -211,7 +213,7 @@ namespace Autodesk.Private.Windows
             if (start == null || start.DataContext == null)
                 return null;
             FrameworkElement top = start;
-            for (DependencyObject current = GetVisualParent(start); current != null; current = GetVisualParent(current))
+            for (DependencyObject current = GetVisualParent(start); current != null && !(top is RibbonItemControl); current = GetVisualParent(current))
             {
                 FrameworkElement fe = current as FrameworkElement;
                 if (fe != null && fe.DataContext == start.DataContext)
