@@ -188,12 +188,14 @@ namespace Autodesk.Private.Windows
         /// <summary>
         /// Returns the outermost element, the element itself or a visual ancestor, whose DataContext
         /// is a T, or null. The walk ends at an item's view, a <see cref="RibbonItemControl"/>: the
-        /// container that an items control wraps the view in is not counted.
+        /// container that an items control wraps the view in is not counted. It stays in the
+        /// element's visual tree: in the content of a popup it ends at the popup's root, whose
+        /// logical parent is the popup.
         /// </summary>
         public static FrameworkElement FindTopVisualParentByDataContextType<T>(this DependencyObject element)
         {
             FrameworkElement top = null;
-            for (DependencyObject current = element; current != null && !(top is RibbonItemControl); current = GetVisualParent(current))
+            for (DependencyObject current = element; current != null && !(top is RibbonItemControl); current = VisualTreeHelper.GetParent(current))
             {
                 FrameworkElement fe = current as FrameworkElement;
                 if (fe != null && fe.DataContext is T)
