@@ -47,6 +47,18 @@ namespace Autodesk.Private.Windows
         }
 
         /// <summary>
+        /// Hands the list to the menu's pop-up, which gives it the keyboard focus when it opens.
+        /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+
+            MenuPopup popup = RibbonUtil.GetAncestor(this, typeof(MenuPopup), true) as MenuPopup;
+            if (popup != null)
+                popup.KeyboardFocusableElement = this;
+        }
+
+        /// <summary>
         /// Sorts and groups the items; pinning or renaming an item moves it at once.
         /// </summary>
         protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
