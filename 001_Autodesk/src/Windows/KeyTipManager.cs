@@ -285,10 +285,14 @@ namespace Autodesk.Windows
             return (item != null && item.KeyTip != null) ? item.KeyTip : string.Empty;
         }
 
-        // the root of the window, popups included, that has the keyboard focus
+        // the root of the window that has the keyboard focus; in a popup, the popup's content,
+        // which inherits the key tip state from the popup and not from the popup's window
         private static DependencyObject GetFocusedRoot()
         {
             DependencyObject focused = Keyboard.FocusedElement as DependencyObject;
+            Popup popup = RibbonUtil.GetAncestor(focused, typeof(Popup), true) as Popup;
+            if (popup != null)
+                return popup.Child;
             PresentationSource source = (focused != null) ? PresentationSource.FromDependencyObject(focused) : null;
             return (source != null) ? source.RootVisual : ComponentManager.Ribbon;
         }
