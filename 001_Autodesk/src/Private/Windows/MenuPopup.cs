@@ -130,6 +130,8 @@ namespace Autodesk.Private.Windows
 
             // first handle as full key tip 
             ComponentManager.Settings.KeyTipManager.ProcessKey(key[0]);
+            // the text stops here, so that the pop-up of an outer menu does not type it again
+            e.Handled = true;
         }
        
         /// <summary>
