@@ -135,9 +135,10 @@ namespace Autodesk.Windows
         /// list button that is synchronized with its current item makes the item its Current, and
         /// the command handler, read through its binding, runs with the item as parameter.
         /// </summary>
-        internal void Execute()
+        /// <param name="isToggled">Whether the view, a check box, toggled IsChecked already.</param>
+        internal void Execute(bool isToggled = false)
         {
-            if (IsCheckable)
+            if (IsCheckable && !isToggled)
                 IsChecked = !IsChecked;
 
             RibbonListButton listButton = Parent as RibbonListButton;

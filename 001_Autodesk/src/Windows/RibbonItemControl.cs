@@ -168,7 +168,8 @@ namespace Autodesk.Windows
 
             e.Handled = true;
             IsDropDownOpen = false;
-            item.Execute();
+            // a check box toggled its item through its IsChecked binding before its Click
+            item.Execute(button is CheckBox);
         }
         #endregion
     }
