@@ -125,6 +125,23 @@ namespace Autodesk.Windows
         }
         #endregion
 
+        #region Public interface
+        /// <inheritdoc/>
+        [PublicApi]
+        public override void CopyFrom(RibbonItem source)
+        {
+            base.CopyFrom(source);
+            RibbonCombo item = source as RibbonCombo;
+            if (item == null)
+                return;
+
+            EditableText = item.EditableText;
+            // the item's own handler: while a CommandHandler binding is set, the property throws
+            CommandHandler = item.mCommandHandler;
+            SelectionBoxItemTemplate = item.SelectionBoxItemTemplate;
+        }
+        #endregion
+
         #region Bindings
         internal override RibbonItemBindings CreateBindings()
         {
