@@ -1,6 +1,8 @@
 using Autodesk.Internal.Windows;
+using Autodesk.Private.Windows;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace Autodesk.Windows
@@ -71,8 +73,9 @@ namespace Autodesk.Windows
         }
 
         /// <summary>
-        /// Gets or sets the command that runs when an item is chosen or text is entered. While a
-        /// CommandHandler binding is set, the binding is the only way to it.
+        /// Gets or sets the command that runs when an item is chosen or text is entered; it gets the
+        /// combo as parameter. While a CommandHandler binding is set, the binding is the only way to
+        /// it.
         /// </summary>
         [PublicApi]
         [DefaultValue(null)]
@@ -139,6 +142,19 @@ namespace Autodesk.Windows
             // the item's own handler: while a CommandHandler binding is set, the property throws
             CommandHandler = item.mCommandHandler;
             SelectionBoxItemTemplate = item.SelectionBoxItemTemplate;
+        }
+
+        /// <summary>
+        /// Runs the command handler, read through its binding, with the combo as parameter, as
+        /// choosing an item or entering text in its view does.
+        /// </summary>
+        internal void Execute()
+        {
+            CommandHandlerBindingTarget target = new CommandHandlerBindingTarget();
+            BindingOperations.SetBinding(target, CommandHandlerBindingTarget.CommandHandlerProperty, RibbonComboBindings.GetCommandHandlerBinding(this));
+            ICommand handler = target.CommandHandler;
+            if (handler != null && handler.CanExecute(this))
+                handler.Execute(this);
         }
         #endregion
 
