@@ -17,15 +17,14 @@ namespace Autodesk.Private.Windows
         {
             // handled releases too: the item selects itself and closes the drop-down on its release
             AddHandler(MouseLeftButtonUpEvent, new MouseButtonEventHandler(OnItemMouseUp), true);
+            // handled keys too: Enter in the open drop-down closes it and selects the highlighted
+            // item (an editable box does so on the preview); in the closed box it leaves the text
+            // typed. The command runs after either.
+            AddHandler(KeyDownEvent, new KeyEventHandler(OnEnterKeyDown), true);
         }
 
-        /// <summary>
-        /// Enter in the open drop-down closes it and selects the highlighted item; in the closed
-        /// box it leaves the text typed. The command runs after either.
-        /// </summary>
-        protected override void OnKeyDown(KeyEventArgs e)
+        private void OnEnterKeyDown(object sender, KeyEventArgs e)
         {
-            base.OnKeyDown(e);
             if (e.Key == Key.Enter)
                 Execute();
         }
