@@ -278,7 +278,8 @@ namespace Autodesk.Windows
         }
 
         // shows the panels of the active tab that do not float; one leaves and comes back as its
-        // IsFloating changes
+        // IsFloating changes. The ribbon is measured again, so the new panels are fitted to the room
+        // even when the content's size does not change.
         private void UpdatePanelsHost()
         {
             if (mPanelsHost == null)
@@ -296,6 +297,7 @@ namespace Autodesk.Windows
             panels.LiveFilteringProperties.Add(RibbonPanel.IsFloatingPropertyName);
             panels.IsLiveFiltering = true;
             mPanelsHost.ItemsSource = panels;
+            InvalidateMeasure();
         }
 
         // collapses or expands the panel and measures the content again in the room, returning
