@@ -301,13 +301,14 @@ namespace Autodesk.Windows
         }
 
         // collapses or expands the panel and measures the content again in the room, returning
-        // its width; the elements from the panel up to the ribbon are marked for measure, as each
-        // was measured in that room just before and would otherwise keep its size
+        // its width; the elements from the ribbon down to the panel and inside it are marked for
+        // measure, as each was measured in that room just before and would otherwise keep its size
         private double SetCollapsedAndMeasure(RibbonPanelControl panel, bool collapsed, Size room)
         {
             panel.IsCollapsedNow = collapsed;
             for (DependencyObject element = panel; element != this; element = RibbonUtil.GetVisualParent(element))
                 ((UIElement)element).InvalidateMeasure();
+            panel.ApplyOnVisualChildren((FrameworkElement fe) => fe.InvalidateMeasure());
             return base.MeasureOverride(room).Width;
         }
 
