@@ -1192,7 +1192,7 @@ namespace Autodesk.Internal.Windows
                 //NB: need to make sure this tab is active
                 (ParentControl as RibbonControl).ActiveTab = tab;
                 tab.IsActive = true;
-                // the new tab's panel controls are made by the next layout
+                // layout makes the new tab's panel controls: lay the ribbon out before the walk
                 (ParentControl as RibbonControl).UpdateLayout();
                 ReinitOverlay();
             }
