@@ -17,15 +17,15 @@ namespace Autodesk.Private.Windows
         {
             // handled releases too: the item selects itself and closes the drop-down on its release
             AddHandler(MouseLeftButtonUpEvent, new MouseButtonEventHandler(OnItemMouseUp), true);
-            // handled keys too: Enter in the open drop-down closes it and selects the highlighted
-            // item (an editable box does so on the preview); in the closed box it leaves the text
-            // typed. The command runs after either.
+            // handled keys too: Enter in the open drop-down closes it, selects the highlighted
+            // item and marks the key handled (an editable box does so on the preview); in the
+            // closed editable box it leaves the text typed. The command runs after either.
             AddHandler(KeyDownEvent, new KeyEventHandler(OnEnterKeyDown), true);
         }
 
         private void OnEnterKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Enter)
+            if (e.Key == Key.Enter && (e.Handled || IsEditable))
                 Execute();
         }
 
