@@ -150,7 +150,8 @@ namespace Autodesk.Windows
 
         /// <summary>
         /// Enters a level of key tips for the component that just opened, whose root is the window
-        /// that has the keyboard focus once it shows; the first level's root is the ribbon.
+        /// that has the keyboard focus once it shows (in a popup, the popup's content); the first
+        /// level's root is the ribbon.
         /// </summary>
         [PublicApi]
         public void MoveKeyTipLevelDown(KeyTipComponent component)

@@ -128,10 +128,13 @@ namespace Autodesk.Private.Windows
                 return;
             }
 
+            // while key tips are on, the text stops here, so that the pop-up of an outer menu does
+            // not type it again
+            if (ComponentManager.AreKeyTipsActive)
+                e.Handled = true;
+
             // first handle as full key tip 
             ComponentManager.Settings.KeyTipManager.ProcessKey(key[0]);
-            // the text stops here, so that the pop-up of an outer menu does not type it again
-            e.Handled = true;
         }
        
         /// <summary>
