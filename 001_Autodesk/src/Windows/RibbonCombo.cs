@@ -2,7 +2,6 @@ using Autodesk.Internal.Windows;
 using Autodesk.Private.Windows;
 using System.ComponentModel;
 using System.Windows;
-using System.Windows.Data;
 using System.Windows.Input;
 
 namespace Autodesk.Windows
@@ -150,11 +149,7 @@ namespace Autodesk.Windows
         /// </summary>
         internal void Execute()
         {
-            CommandHandlerBindingTarget target = new CommandHandlerBindingTarget();
-            BindingOperations.SetBinding(target, CommandHandlerBindingTarget.CommandHandlerProperty, RibbonComboBindings.GetCommandHandlerBinding(this));
-            ICommand handler = target.CommandHandler;
-            if (handler != null && handler.CanExecute(this))
-                handler.Execute(this);
+            CommandHandlerBindingTarget.Execute(RibbonComboBindings.GetCommandHandlerBinding(this), this);
         }
         #endregion
 

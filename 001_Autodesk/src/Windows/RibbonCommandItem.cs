@@ -1,7 +1,6 @@
 using Autodesk.Internal.Windows;
 using Autodesk.Private.Windows;
 using System.ComponentModel;
-using System.Windows.Data;
 using System.Windows.Input;
 
 namespace Autodesk.Windows
@@ -145,11 +144,7 @@ namespace Autodesk.Windows
             if (listButton != null && listButton.IsSynchronizedWithCurrentItem)
                 listButton.Current = this;
 
-            CommandHandlerBindingTarget target = new CommandHandlerBindingTarget();
-            BindingOperations.SetBinding(target, CommandHandlerBindingTarget.CommandHandlerProperty, RibbonCommandItemBindings.GetCommandHandlerBinding(this));
-            ICommand handler = target.CommandHandler;
-            if (handler != null && handler.CanExecute(this))
-                handler.Execute(this);
+            CommandHandlerBindingTarget.Execute(RibbonCommandItemBindings.GetCommandHandlerBinding(this), this);
         }
         #endregion
 

@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace Autodesk.Private.Windows
@@ -20,6 +21,18 @@ namespace Autodesk.Private.Windows
         {
             get { return (ICommand)GetValue(CommandHandlerProperty); }
             set { SetValue(CommandHandlerProperty, value); }
+        }
+
+        /// <summary>
+        /// Reads the command through the binding and runs it with the parameter, if it can run.
+        /// </summary>
+        internal static void Execute(BindingBase binding, object parameter)
+        {
+            CommandHandlerBindingTarget target = new CommandHandlerBindingTarget();
+            BindingOperations.SetBinding(target, CommandHandlerProperty, binding);
+            ICommand handler = target.CommandHandler;
+            if (handler != null && handler.CanExecute(parameter))
+                handler.Execute(parameter);
         }
     }
 }
