@@ -428,6 +428,11 @@ namespace Autodesk.Internal.InfoCenter
             // appears at the default size.
             AutoResizeWindow();
 
+            // A balloon hidden while shown, by the user or a close, fades in again from
+            // transparent.
+            if (mEnableFading == true)
+                this.Opacity = (double)(mCurrOpacity = 0);
+
             // The host application window is passed as owner, so the balloon stays with it in
             // z-order.
             Show(HostApplicationWindow.Window);
@@ -630,6 +635,10 @@ namespace Autodesk.Internal.InfoCenter
                 g.FillRegion(gb, rct);
             else
                 g.FillRectangle(gb, ClientRectangle);
+
+            gb.Dispose();
+            if (rct != null)
+                rct.Dispose();
         }
 
         /// <summary>
@@ -722,6 +731,12 @@ namespace Autodesk.Internal.InfoCenter
             }
 
             g.DrawPath(outlinePen, bottomRightPath);
+
+            outlinePen.Dispose();
+            path.Dispose();
+            rightPath.Dispose();
+            bottomLeftPath.Dispose();
+            bottomRightPath.Dispose();
         }
 
         /// <summary>
@@ -755,6 +770,7 @@ namespace Autodesk.Internal.InfoCenter
 
             g.DrawLine(penCloseColor, new Point(closeIconRect.Left, closeIconRect.Top), new Point(closeIconRect.Right, closeIconRect.Bottom));
             g.DrawLine(penCloseColor, new Point(closeIconRect.Right, closeIconRect.Top), new Point(closeIconRect.Left, closeIconRect.Bottom));
+            penCloseColor.Dispose();
         }
         #endregion
 
@@ -788,6 +804,7 @@ namespace Autodesk.Internal.InfoCenter
                 INT_BALLOON_CORNER_RADIUS - 2);
 
             returnRegion.Union(topAreaReg);
+            topAreaReg.Dispose();
 
             if (this.TabRect.Location.X != 0)
             {
@@ -813,6 +830,8 @@ namespace Autodesk.Internal.InfoCenter
                 Region tab_ConnectTopLeft = new Region(tab_ConnectTopLeftPart);
                 tab_ConnectTopLeft.Exclude(bgTopLeft);
                 returnRegion.Union(tab_ConnectTopLeft);
+                bgTopLeft.Dispose();
+                tab_ConnectTopLeft.Dispose();
             }
 
             // The same fillet is built on the right, but only when the tab does not reach the
@@ -838,6 +857,8 @@ namespace Autodesk.Internal.InfoCenter
                 Region tab_ConnectTopRight = new Region(tab_ConnectTopRightPart);
                 tab_ConnectTopRight.Exclude(bgTopRight);
                 returnRegion.Union(tab_ConnectTopRight);
+                bgTopRight.Dispose();
+                tab_ConnectTopRight.Dispose();
             }
             return returnRegion;
         }

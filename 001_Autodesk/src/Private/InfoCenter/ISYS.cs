@@ -30,7 +30,7 @@ namespace Autodesk.Private.InfoCenter
         public static extern void Close_Database(ref Error_Control_Block err);
 
         [DllImport("ISYS8.DLL", EntryPoint = "Get_Database_Name", CharSet = CharSet.Ansi)]
-        public static extern void Get_Database_Name(string dir, ref StringBuilder Result, ref Error_Control_Block ECB);
+        public static extern void Get_Database_Name(string dir, StringBuilder Result, ref Error_Control_Block ECB);
 
         /// <summary>
         /// Unlike Perform_English_Find, the query is a byte array, so the ANSI string conversion
@@ -78,14 +78,14 @@ namespace Autodesk.Private.InfoCenter
         public static extern void Set_Maximum_Found_Documents(Int32 val, ref Error_Control_Block ecb);
 
         [DllImport("ISYS8.DLL", EntryPoint = "Get_Base_Dir_For_Document_Record", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern void Get_Base_Dir_For_Document_Record(Int32 L, ref StringBuilder db, ref Error_Control_Block ecb);
+        public static extern void Get_Base_Dir_For_Document_Record(Int32 L, StringBuilder db, ref Error_Control_Block ecb);
 
         [DllImport("ISYS8.DLL", EntryPoint = "Convert_Sfn_To_Lfn", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern void Convert_Sfn_To_Lfn(ref StringBuilder sfn, ref Error_Control_Block ecb);
+        public static extern void Convert_Sfn_To_Lfn(StringBuilder sfn, ref Error_Control_Block ecb);
 
 
         [DllImport("ISYS8.DLL", EntryPoint = "FormatOrdinalToName", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern void FormatOrdinalToName(Int32 n, ref StringBuilder ans, ref Error_Control_Block ecb);
+        public static extern void FormatOrdinalToName(Int32 n, StringBuilder ans, ref Error_Control_Block ecb);
 
         /// <summary>
         /// IntPtr is pointer-sized, so these arguments are 4 bytes in a 32-bit process and 8 bytes
@@ -100,7 +100,7 @@ namespace Autodesk.Private.InfoCenter
         /// still compiles. Each Int32 constant has to be wrapped in an IntPtr.
         /// </summary>
         [DllImport("ISYS8.DLL", EntryPoint = "Set_Engine_Call_Tracing", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern void Set_Engine_Call_Tracing(System.IntPtr When, System.IntPtr Where, ref StringBuilder LogFileOrCallbackFn);
+        public static extern void Set_Engine_Call_Tracing(System.IntPtr When, System.IntPtr Where, StringBuilder LogFileOrCallbackFn);
 
         [DllImport("ISYS8.DLL", EntryPoint = "Set_Num_Indexing_Processes", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
         public static extern void Set_Num_Indexing_Processes(System.IntPtr n, ref Error_Control_Block ecb);

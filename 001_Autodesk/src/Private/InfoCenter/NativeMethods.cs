@@ -747,7 +747,7 @@ namespace Autodesk.Private.InfoCenter
         /// <param name="Result">stringbuilder to receive the path</param>
         /// <param name="error">structure with return state/message on error</param>
         [DllImport(NativeMethods.ISYSModuleName, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        internal static extern void Get_Database_Name(string dir, ref StringBuilder Result, ref ErrorControlBlock error);
+        internal static extern void Get_Database_Name(string dir, StringBuilder Result, ref ErrorControlBlock error);
 
         /// <summary>
         /// Performs a query on the open database
@@ -855,7 +855,7 @@ namespace Autodesk.Private.InfoCenter
         /// <param name="db">structure containg returned full base diecotry</param>
         /// <param name="error">structure with return state/message on error</param>
         [DllImport(NativeMethods.ISYSModuleName, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        internal static extern void Get_Base_Dir_For_Document_Record(int L, ref StringBuilder db, ref ErrorControlBlock error);
+        internal static extern void Get_Base_Dir_For_Document_Record(int L, StringBuilder db, ref ErrorControlBlock error);
 
         /// <summary>
         /// Document = Converts a filename to its long version
@@ -863,7 +863,7 @@ namespace Autodesk.Private.InfoCenter
         /// <param name="sfn"> filename to search</param>
         /// <param name="error">structure with return state/message on error</param>
         [DllImport(NativeMethods.ISYSModuleName, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        internal static extern void Convert_Sfn_To_Lfn(ref StringBuilder sfn, ref ErrorControlBlock error);
+        internal static extern void Convert_Sfn_To_Lfn(StringBuilder sfn, ref ErrorControlBlock error);
 
         /// <summary>
         /// Data = Formats a ordinal number to name
@@ -872,7 +872,7 @@ namespace Autodesk.Private.InfoCenter
         /// <param name="ans">structure containing converted ordinal</param>
         /// <param name="error">structure with return state/message on error</param>
         [DllImport(NativeMethods.ISYSModuleName, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        internal static extern void FormatOrdinalToName(int number, ref StringBuilder ans, ref ErrorControlBlock error);
+        internal static extern void FormatOrdinalToName(int number, StringBuilder ans, ref ErrorControlBlock error);
 
         /// <summary>
         /// Sort = Set number of documents for extended sort
@@ -890,7 +890,7 @@ namespace Autodesk.Private.InfoCenter
         /// <param name="where">where to trace</param>
         /// <param name="logFileOrCallbackFn">string containing the file to log to</param>
         [DllImport(NativeMethods.ISYSModuleName, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        internal static extern void Set_Engine_Call_Tracing(IntPtr when, IntPtr where, ref StringBuilder logFileOrCallbackFn);
+        internal static extern void Set_Engine_Call_Tracing(IntPtr when, IntPtr where, StringBuilder logFileOrCallbackFn);
 
         /// <summary>
         /// Indexing = Sets number of phyysical proceses to use while indexing

@@ -24,13 +24,15 @@ namespace Autodesk.Private.InfoCenter
                 return new Region(rect);
 
             int diameter = 2 * radius;
-            GraphicsPath path = new GraphicsPath();
-            path.AddArc(rect.Left, rect.Top, diameter, diameter, 180.0f, 90.0f);
-            path.AddArc(rect.Right - diameter, rect.Top, diameter, diameter, 270.0f, 90.0f);
-            path.AddArc(rect.Right - diameter, rect.Bottom - diameter, diameter, diameter, 0.0f, 90.0f);
-            path.AddArc(rect.Left, rect.Bottom - diameter, diameter, diameter, 90.0f, 90.0f);
-            path.CloseFigure();
-            return new Region(path);
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddArc(rect.Left, rect.Top, diameter, diameter, 180.0f, 90.0f);
+                path.AddArc(rect.Right - diameter, rect.Top, diameter, diameter, 270.0f, 90.0f);
+                path.AddArc(rect.Right - diameter, rect.Bottom - diameter, diameter, diameter, 0.0f, 90.0f);
+                path.AddArc(rect.Left, rect.Bottom - diameter, diameter, diameter, 90.0f, 90.0f);
+                path.CloseFigure();
+                return new Region(path);
+            }
         }
     }
 }
