@@ -55,7 +55,7 @@ namespace Autodesk.Internal.Windows
                 {
                     uriSource = UriSource.Replace("../Resources", "pack://application:,,,/AlneRa;component/Resources");
                 }
-                using (var s = Application.GetResourceStream(new Uri(uriSource, UriKind.RelativeOrAbsolute)).Stream)
+                using (var s = Application.GetResourceStream(new Uri(uriSource, UriKind.RelativeOrAbsolute))?.Stream)
                 {
                     if (s != null)
                         cursor = new Cursor(s);

@@ -73,8 +73,11 @@ namespace Autodesk.Internal.Windows
                         {
                             // The new HwndSource fallback is reached only when there is no active
                             // WPF input source and none wraps the window, so a KeyEventArgs can
-                            // still be given a non-null source.
-                            var source = Keyboard.PrimaryDevice.ActiveSource ?? HwndSource.FromHwnd(e.Parameters.hwnd) ?? new HwndSource(0, 0, 0, 0, 0, String.Empty, e.Parameters.hwnd);
+                            // still be given a non-null source; it is disposed once the key has
+                            // been raised.
+                            PresentationSource source = Keyboard.PrimaryDevice.ActiveSource ?? HwndSource.FromHwnd(e.Parameters.hwnd);
+                            HwndSource ownSource = source == null ? new HwndSource(0, 0, 0, 0, 0, String.Empty, e.Parameters.hwnd) : null;
+                            source = source ?? ownSource;
                             if (source != null)
                             {
                                 var key = Key.None;
@@ -124,6 +127,7 @@ namespace Autodesk.Internal.Windows
                                     e.IsSuccess = true;
                                 }
                             }
+                            ownSource?.Dispose();
                         }
                     }
                 }

@@ -190,12 +190,6 @@ namespace Autodesk.Internal.Windows
             Loaded += RibbonDragDropOverlay_Loaded;
             Unloaded += RibbonDragDropOverlay_Unloaded;
             SizeChanged += RibbonDragDropOverlay_SizeChanged;
-            // The lambda is never detached, so SystemEvents keeps a reference to each overlay
-            // created here, including the slide-out and floating-panel overlays.
-            SystemEvents.DisplaySettingsChanged += (object sender, EventArgs args) =>
-            {
-                CalculateDpiScale();
-            };
             MouseLeave += (object sender, MouseEventArgs args) =>
             {
                 ClearTransients();
@@ -203,6 +197,11 @@ namespace Autodesk.Internal.Windows
             MouseRightButtonDown += RibbonDragDropOverlay_MouseRightButtonDown;
             KeyDown += RibbonDragDropOverlay_KeyDown;
             
+        }
+
+        private void SystemEvents_DisplaySettingsChanged(object sender, EventArgs args)
+        {
+            CalculateDpiScale();
         }
 
         private void CalculateDpiScale()
@@ -267,8 +266,10 @@ namespace Autodesk.Internal.Windows
                 PanelSlideout_Opened(rpc.PanelPopup, null);
             }
 
-            // Each call adds another pair of handlers; DestroyAdditionalOverlays takes them off
-            // again for the popups that got an overlay.
+            // A pair left by an earlier call is taken off first, so a popup holds one pair;
+            // DestroyAdditionalOverlays takes it off again for the popups that got an overlay.
+            rpc.PanelPopup.Opened -= PanelSlideout_Opened;
+            rpc.PanelPopup.Closed -= PanelSlideout_Closed;
             rpc.PanelPopup.Opened += PanelSlideout_Opened;
             rpc.PanelPopup.Closed += PanelSlideout_Closed;
         }
@@ -324,8 +325,8 @@ namespace Autodesk.Internal.Windows
 
                     CreateSlideoutOverlay(panel);
                 }
-                // The handler is attached for every frame on every call, including frames seen
-                // before.
+                // A handler left on a frame seen before is taken off first, so each frame holds one.
+                floatingPanelFrame.DraggingStateChanged -= FloatingPanel_DraggingStateChanged;
                 floatingPanelFrame.DraggingStateChanged += FloatingPanel_DraggingStateChanged;
             }
         }
@@ -497,6 +498,9 @@ namespace Autodesk.Internal.Windows
 
         void RibbonDragDropOverlay_Loaded(object sender, RoutedEventArgs e)
         {
+            // Only a loaded overlay follows display changes, so SystemEvents holds no overlay
+            // that has been unloaded, such as one in a closed slide-out.
+            SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
             CalculateDpiScale();
             InitOverlay(true);
             
@@ -512,6 +516,7 @@ namespace Autodesk.Internal.Windows
 
         void RibbonDragDropOverlay_Unloaded(object sender, RoutedEventArgs e)
         {
+            SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
             UninitOverlay(true);
             if (ParentControl is RibbonControl)
             {
@@ -542,15 +547,13 @@ namespace Autodesk.Internal.Windows
 
         private void CtrlOverlay_ResizeEnded(object sender, EventArgs e)
         {
-            // Called without a null check, so this throws if nothing is subscribed to DragEnded.
-            DragEnded(sender, e);
+            DragEnded?.Invoke(sender, e);
             IsMouseLeftButtonDown = false;
         }
 
         private void CtrlOverlay_ResizeStarted(object sender, EventArgs e)
         {
-            // Called without a null check, so this throws if nothing is subscribed to DragStarted.
-            DragStarted(sender, e);
+            DragStarted?.Invoke(sender, e);
         }
 
         private void CtrlOverlay_DeleteClicked(object sender, EventArgs e)

@@ -136,10 +136,9 @@ namespace Autodesk.Internal.Windows
             get { return (Dictionary<string, CursorWrapper>)GetValue(CursorsProperty); }
             set 
             {
-                // Wrappers are disposed only when the dictionary is cleared to null. Assigning
-                // another dictionary leaves the previous wrappers undisposed, and the old
-                // dictionary itself is not emptied.
-                if (value == null && this.Cursors != null)
+                // The previous wrappers are disposed when the dictionary is cleared to null or
+                // replaced by another one; the old dictionary itself is not emptied.
+                if (this.Cursors != null && this.Cursors != value)
                 {
                     // Dispose the old ones appropriately if we change the cursor dictionary
                     foreach (CursorWrapper cur in this.Cursors.Values)

@@ -41,7 +41,7 @@ namespace Autodesk.Private.Windows
         /// <summary>
         /// Zero means no fixed row count; the height is then rounded down from the available space.
         /// </summary>
-        public static readonly DependencyProperty RowsProperty = DependencyProperty.Register("Rows", typeof(Int32), typeof(GalleryControlScrollViewer), new FrameworkPropertyMetadata((Int32)(0), FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentArrange, null));
+        public static readonly DependencyProperty RowsProperty = DependencyProperty.Register("Rows", typeof(Int32), typeof(GalleryControlScrollViewer), new FrameworkPropertyMetadata((Int32)(0), FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentArrange, null));
 
         protected override Size MeasureOverride(Size constraint)
         {
