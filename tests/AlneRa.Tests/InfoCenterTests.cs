@@ -23,17 +23,19 @@ namespace AlneRa.Tests
 
             public void ClickAt(Point p) { OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
 
+            public void Hover(bool over) { if (over) OnMouseEnter(EventArgs.Empty); else OnMouseLeave(EventArgs.Empty); }
+
             public Point CloseMark
             {
                 get { Rectangle r = GetCloseIconRect(); return new Point(r.X + r.Width / 2, r.Y + r.Height / 2); }
             }
         }
 
-        /// <summary>Runs the WinForms message loop (for the balloon's timers) until done or 10 s.</summary>
-        static bool PumpUntil(Func<bool> done)
+        /// <summary>Runs the WinForms message loop (for the balloon's timers) until done or the time is up.</summary>
+        static bool PumpUntil(Func<bool> done, int milliseconds = 10000)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 10000)
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
@@ -59,6 +61,28 @@ namespace AlneRa.Tests
 
                 Assert.True(PumpUntil(() => closedBy != null));
                 Assert.Same(balloon, closedBy);
+                Assert.False(balloon.Visible);
+            }
+        }
+
+        [Fact]
+        public void BalloonClosedByTheUserWhileFadingOutReportsNoTimerClose()
+        {
+            using (TestBalloon balloon = new TestBalloon(true))
+            {
+                object closedByTimer = null;
+                balloon.ClosedByTimer += (s, e) => closedByTimer = s;
+                balloon.ShowMe();
+                Assert.True(PumpUntil(() => balloon.Opacity >= 0.8));
+                Assert.True(PumpUntil(() => balloon.Opacity < 0.8));
+
+                // The pointer pauses the fade-out, the user closes the balloon, and the pointer
+                // leaves the hidden window.
+                balloon.Hover(true);
+                balloon.ClickAt(balloon.CloseMark);
+                balloon.Hover(false);
+
+                Assert.False(PumpUntil(() => closedByTimer != null, 2000));
                 Assert.False(balloon.Visible);
             }
         }

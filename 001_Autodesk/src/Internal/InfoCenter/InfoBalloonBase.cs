@@ -590,9 +590,10 @@ namespace Autodesk.Internal.InfoCenter
         internal void CloseNow()
         {
             // The window is only hidden, not closed or disposed, so the same instance can be shown
-            // again with ShowMe.
+            // again with ShowMe. A fade-out ends with it, so a later mouse leave does not resume it.
             mDisplayTimer.Stop();
             mFadeTimer.Stop();
+            mFadingOut = false;
             this.Visible = false;
         }
         #endregion
