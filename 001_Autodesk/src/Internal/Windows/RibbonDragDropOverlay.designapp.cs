@@ -1425,7 +1425,9 @@ namespace Autodesk.Internal.Windows
                         {
                             // A release outside every registered overlay ends the drag without a
                             // drop. The preview placeholder is cancelled and the overlay that
-                            // started the drag ends it, which raises DragEnded.
+                            // started the drag ends it, which raises DragEnded. The button is
+                            // up, so the next move over an overlay starts no drag.
+                            IsMouseLeftButtonDown = false;
                             if (CustomDragWindow?.Tag != null)
                             {
                                 DragDropCursorWindowData ddcwd = (DragDropCursorWindowData)CustomDragWindow.Tag;

@@ -137,12 +137,14 @@ namespace Autodesk.Internal.Windows
             set 
             {
                 // The previous wrappers are disposed when the dictionary is cleared to null or
-                // replaced by another one; the old dictionary itself is not emptied.
+                // replaced by another one, except those the new one still holds; the old
+                // dictionary itself is not emptied.
                 if (this.Cursors != null && this.Cursors != value)
                 {
                     // Dispose the old ones appropriately if we change the cursor dictionary
                     foreach (CursorWrapper cur in this.Cursors.Values)
-                        cur.Dispose();
+                        if (value == null || !value.ContainsValue(cur))
+                            cur.Dispose();
                 }
                 // Disposal has already happened when SetValue runs. If SetValue throws, as it does
                 // on a frozen theme, the wrappers are disposed while the old dictionary stays set.
