@@ -359,10 +359,6 @@ namespace Autodesk.Internal.InfoCenter
 
                 if (this.ClosedByTimer != null)
                     this.ClosedByTimer(this, null);
-
-                // The flag is cleared so a later ShowMe or fade tick does not continue an earlier
-                // fade-out.
-                mFadingOut = false;
             }
             else
             {
@@ -590,7 +586,8 @@ namespace Autodesk.Internal.InfoCenter
         internal void CloseNow()
         {
             // The window is only hidden, not closed or disposed, so the same instance can be shown
-            // again with ShowMe. A fade-out ends with it, so a later mouse leave does not resume it.
+            // again with ShowMe. A fade-out ends with it, so neither a later mouse leave nor a fade
+            // tick continues it.
             mDisplayTimer.Stop();
             mFadeTimer.Stop();
             mFadingOut = false;

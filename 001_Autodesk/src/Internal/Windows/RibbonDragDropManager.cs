@@ -75,9 +75,8 @@ namespace Autodesk.Internal.Windows
                             // WPF input source and none wraps the window, so a KeyEventArgs can
                             // still be given a non-null source; it is disposed once the key has
                             // been raised.
-                            PresentationSource source = Keyboard.PrimaryDevice.ActiveSource ?? HwndSource.FromHwnd(e.Parameters.hwnd);
-                            HwndSource ownSource = source == null ? new HwndSource(0, 0, 0, 0, 0, String.Empty, e.Parameters.hwnd) : null;
-                            source = source ?? ownSource;
+                            HwndSource ownSource = null;
+                            var source = Keyboard.PrimaryDevice.ActiveSource ?? HwndSource.FromHwnd(e.Parameters.hwnd) ?? (ownSource = new HwndSource(0, 0, 0, 0, 0, String.Empty, e.Parameters.hwnd));
                             if (source != null)
                             {
                                 var key = Key.None;
