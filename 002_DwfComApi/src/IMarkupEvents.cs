@@ -1,14 +1,12 @@
 namespace DwfComApi
 {
-    using System;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// InterfaceType 2 is InterfaceIsIDispatch, so the viewer raises these events through
-    /// IDispatch::Invoke by DispId. TypeLibType 0x1000 marks it dispatchable.
+    /// A dispatch interface: the viewer raises these events through IDispatch::Invoke by DispId.
     /// </summary>
-    [ComImport, Guid("B719F3CC-3718-422D-9D5E-C6579ED318E5"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("B719F3CC-3718-422D-9D5E-C6579ED318E5"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface IMarkupEvents
     {
         /// <summary>
