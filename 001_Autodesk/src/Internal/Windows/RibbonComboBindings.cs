@@ -24,12 +24,12 @@ namespace Autodesk.Internal.Windows
         {
             // A direct cast throws if Bindings is of another type; unlike the text box helpers,
             // every method in this class uses a direct cast, including the Has check.
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t != null && t.EditableTextBinding != null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings != null && bindings.EditableTextBinding != null)
             {
                 // Reads the value through EditableTextBinding; the result is cast to string,
                 // matching the type the property was registered with.
-                value = (string)RibbonItemBindings.GetValue(t, RibbonComboBindings.EditableTextProperty, t.EditableTextBinding);
+                value = (string)RibbonItemBindings.GetValue(bindings, RibbonComboBindings.EditableTextProperty, bindings.EditableTextBinding);
                 return true;
             }
             value = default(string);
@@ -41,10 +41,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetEditableText(Autodesk.Windows.RibbonCombo o, string value)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t != null && t.EditableTextBinding != null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings != null && bindings.EditableTextBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonComboBindings.EditableTextProperty, t.EditableTextBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonComboBindings.EditableTextProperty, bindings.EditableTextBinding, value);
                 return true;
             }
             return false;
@@ -55,15 +55,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetEditableTextBinding(Autodesk.Windows.RibbonCombo o)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null || t.EditableTextBinding == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null || bindings.EditableTextBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("EditableText");
                 return binding;
             }
-            return t.EditableTextBinding;
+            return bindings.EditableTextBinding;
         }
         /// <summary>
         /// Creates the bindings object on first use; a later call replaces the stored binding and
@@ -73,20 +73,20 @@ namespace Autodesk.Internal.Windows
         {
             // A direct cast here throws if the combo already holds bindings of a different type,
             // instead of replacing them.
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonComboBindings)o.CreateBindings();
+                bindings = (RibbonComboBindings)o.CreateBindings();
             }
-            t.EditableTextBinding = bind;
+            bindings.EditableTextBinding = bind;
         }
         /// <summary>
         /// False both when no bindings object exists and when it has no EditableText binding.
         /// </summary>
         public static bool HasEditableTextBinding(Autodesk.Windows.RibbonCombo o)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null || t.EditableTextBinding == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null || bindings.EditableTextBinding == null)
             {
                 return false;
             }
@@ -97,8 +97,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TryGetCommandHandler(Autodesk.Windows.RibbonCombo o, out System.Windows.Input.ICommand value)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t != null && t.CommandHandlerBinding != null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings != null && bindings.CommandHandlerBinding != null)
             {
                 throw new InvalidOperationException("Binding is active.");
             }
@@ -108,8 +108,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TrySetCommandHandler(Autodesk.Windows.RibbonCombo o, System.Windows.Input.ICommand value)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t != null && t.CommandHandlerBinding != null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings != null && bindings.CommandHandlerBinding != null)
             {
                 throw new InvalidOperationException("Binding is active.");
             }
@@ -121,29 +121,29 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetCommandHandlerBinding(Autodesk.Windows.RibbonCombo o)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null || t.CommandHandlerBinding == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null || bindings.CommandHandlerBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("CommandHandler");
                 return binding;
             }
-            return t.CommandHandlerBinding;
+            return bindings.CommandHandlerBinding;
         }
         public static void SetCommandHandlerBinding(Autodesk.Windows.RibbonCombo o, BindingBase bind)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonComboBindings)o.CreateBindings();
+                bindings = (RibbonComboBindings)o.CreateBindings();
             }
-            t.CommandHandlerBinding = bind;
+            bindings.CommandHandlerBinding = bind;
         }
         public static bool HasCommandHandlerBinding(Autodesk.Windows.RibbonCombo o)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null || t.CommandHandlerBinding == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null || bindings.CommandHandlerBinding == null)
             {
                 return false;
             }
@@ -164,12 +164,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetSelectionBoxItemTemplate(Autodesk.Windows.RibbonCombo o, out System.Windows.DataTemplate value)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t != null && t.SelectionBoxItemTemplateBinding != null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings != null && bindings.SelectionBoxItemTemplateBinding != null)
             {
                 // The result is cast to DataTemplate; a source yielding another type throws
                 // InvalidCastException here.
-                value = (System.Windows.DataTemplate)RibbonItemBindings.GetValue(t, RibbonComboBindings.SelectionBoxItemTemplateProperty, t.SelectionBoxItemTemplateBinding);
+                value = (System.Windows.DataTemplate)RibbonItemBindings.GetValue(bindings, RibbonComboBindings.SelectionBoxItemTemplateProperty, bindings.SelectionBoxItemTemplateBinding);
                 return true;
             }
             value = default(System.Windows.DataTemplate);
@@ -182,10 +182,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetSelectionBoxItemTemplate(Autodesk.Windows.RibbonCombo o, System.Windows.DataTemplate value)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t != null && t.SelectionBoxItemTemplateBinding != null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings != null && bindings.SelectionBoxItemTemplateBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonComboBindings.SelectionBoxItemTemplateProperty, t.SelectionBoxItemTemplateBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonComboBindings.SelectionBoxItemTemplateProperty, bindings.SelectionBoxItemTemplateBinding, value);
                 return true;
             }
             return false;
@@ -196,32 +196,32 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetSelectionBoxItemTemplateBinding(Autodesk.Windows.RibbonCombo o)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null || t.SelectionBoxItemTemplateBinding == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null || bindings.SelectionBoxItemTemplateBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("SelectionBoxItemTemplate");
                 return binding;
             }
-            return t.SelectionBoxItemTemplateBinding;
+            return bindings.SelectionBoxItemTemplateBinding;
         }
         /// <summary>
         /// Stores the binding, creating the bindings object first if the combo has none.
         /// </summary>
         public static void SetSelectionBoxItemTemplateBinding(Autodesk.Windows.RibbonCombo o, BindingBase bind)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonComboBindings)o.CreateBindings();
+                bindings = (RibbonComboBindings)o.CreateBindings();
             }
-            t.SelectionBoxItemTemplateBinding = bind;
+            bindings.SelectionBoxItemTemplateBinding = bind;
         }
         public static bool HasSelectionBoxItemTemplateBinding(Autodesk.Windows.RibbonCombo o)
         {
-            RibbonComboBindings t = (RibbonComboBindings)o.Bindings;
-            if (t == null || t.SelectionBoxItemTemplateBinding == null)
+            RibbonComboBindings bindings = (RibbonComboBindings)o.Bindings;
+            if (bindings == null || bindings.SelectionBoxItemTemplateBinding == null)
             {
                 return false;
             }

@@ -23,10 +23,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetCurrent(Autodesk.Windows.RibbonListButton o, out object value)
         {
-            RibbonListButtonBindings t = (RibbonListButtonBindings)o.Bindings;
-            if (t != null && t.CurrentBinding != null)
+            RibbonListButtonBindings bindings = (RibbonListButtonBindings)o.Bindings;
+            if (bindings != null && bindings.CurrentBinding != null)
             {
-                value = RibbonItemBindings.GetValue(t, RibbonListButtonBindings.CurrentProperty, t.CurrentBinding);
+                value = RibbonItemBindings.GetValue(bindings, RibbonListButtonBindings.CurrentProperty, bindings.CurrentBinding);
                 return true;
             }
             value = default(object);
@@ -39,10 +39,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetCurrent(Autodesk.Windows.RibbonListButton o, object value)
         {
-            RibbonListButtonBindings t = (RibbonListButtonBindings)o.Bindings;
-            if (t != null && t.CurrentBinding != null)
+            RibbonListButtonBindings bindings = (RibbonListButtonBindings)o.Bindings;
+            if (bindings != null && bindings.CurrentBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonListButtonBindings.CurrentProperty, t.CurrentBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonListButtonBindings.CurrentProperty, bindings.CurrentBinding, value);
                 return true;
             }
             return false;
@@ -53,35 +53,35 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetCurrentBinding(Autodesk.Windows.RibbonListButton o)
         {
-            RibbonListButtonBindings t = (RibbonListButtonBindings)o.Bindings;
-            if (t == null || t.CurrentBinding == null)
+            RibbonListButtonBindings bindings = (RibbonListButtonBindings)o.Bindings;
+            if (bindings == null || bindings.CurrentBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("Current");
                 return binding;
             }
-            return t.CurrentBinding;
+            return bindings.CurrentBinding;
         }
         /// <summary>
         /// Creates the bindings object on first use; a later call replaces the stored binding.
         /// </summary>
         public static void SetCurrentBinding(Autodesk.Windows.RibbonListButton o, BindingBase bind)
         {
-            RibbonListButtonBindings t = (RibbonListButtonBindings)o.Bindings;
-            if (t == null)
+            RibbonListButtonBindings bindings = (RibbonListButtonBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonListButtonBindings)o.CreateBindings();
+                bindings = (RibbonListButtonBindings)o.CreateBindings();
             }
-            t.CurrentBinding = bind;
+            bindings.CurrentBinding = bind;
         }
         /// <summary>
         /// A direct cast throws if Bindings is of another type instead of returning false.
         /// </summary>
         public static bool HasCurrentBinding(Autodesk.Windows.RibbonListButton o)
         {
-            RibbonListButtonBindings t = (RibbonListButtonBindings)o.Bindings;
-            if (t == null || t.CurrentBinding == null)
+            RibbonListButtonBindings bindings = (RibbonListButtonBindings)o.Bindings;
+            if (bindings == null || bindings.CurrentBinding == null)
             {
                 return false;
             }

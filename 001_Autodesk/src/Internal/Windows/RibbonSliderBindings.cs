@@ -22,8 +22,8 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetValue(Autodesk.Windows.RibbonSlider o, out System.Double value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.ValueBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.ValueBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -33,8 +33,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TrySetValue(Autodesk.Windows.RibbonSlider o, System.Double value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.ValueBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.ValueBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -47,15 +47,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetValueBinding(Autodesk.Windows.RibbonSlider o)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null || t.ValueBinding == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null || bindings.ValueBinding == null)
             {
                 var binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("Value");
                 return binding;
             }
-            return t.ValueBinding;
+            return bindings.ValueBinding;
         }
 
         /// <summary>
@@ -64,12 +64,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static void SetValueBinding(Autodesk.Windows.RibbonSlider o, BindingBase bind)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonSliderBindings)o.CreateBindings();
+                bindings = (RibbonSliderBindings)o.CreateBindings();
             }
-            t.ValueBinding = bind;
+            bindings.ValueBinding = bind;
         }
 
         private BindingBase TextBox1TextBinding { get; set; }
@@ -79,8 +79,8 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetTextBox1Text(Autodesk.Windows.RibbonSlider o, out System.String value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.TextBox1TextBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.TextBox1TextBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -90,8 +90,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TrySetTextBox1Text(Autodesk.Windows.RibbonSlider o, System.String value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.TextBox1TextBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.TextBox1TextBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -103,15 +103,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetTextBox1TextBinding(Autodesk.Windows.RibbonSlider o)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null || t.TextBox1TextBinding == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null || bindings.TextBox1TextBinding == null)
             {
                 var binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("TextBox1Text");
                 return binding;
             }
-            return t.TextBox1TextBinding;
+            return bindings.TextBox1TextBinding;
         }
 
         /// <summary>
@@ -119,12 +119,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static void SetTextBox1TextBinding(Autodesk.Windows.RibbonSlider o, BindingBase bind)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonSliderBindings)o.CreateBindings();
+                bindings = (RibbonSliderBindings)o.CreateBindings();
             }
-            t.TextBox1TextBinding = bind;
+            bindings.TextBox1TextBinding = bind;
         }
 
         private BindingBase MinimumBinding { get; set; }
@@ -135,8 +135,8 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetMinimum(Autodesk.Windows.RibbonSlider o, out System.Double value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.MinimumBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.MinimumBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -146,8 +146,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TrySetMinimum(Autodesk.Windows.RibbonSlider o, System.Double value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.MinimumBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.MinimumBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -159,15 +159,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetMinimumBinding(Autodesk.Windows.RibbonSlider o)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null || t.MinimumBinding == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null || bindings.MinimumBinding == null)
             {
                 var binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("Minimum");
                 return binding;
             }
-            return t.MinimumBinding;
+            return bindings.MinimumBinding;
         }
 
         /// <summary>
@@ -176,12 +176,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static void SetMinimumBinding(Autodesk.Windows.RibbonSlider o, BindingBase bind)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonSliderBindings)o.CreateBindings();
+                bindings = (RibbonSliderBindings)o.CreateBindings();
             }
-            t.MinimumBinding = bind;
+            bindings.MinimumBinding = bind;
         }
 
         private BindingBase MaximumBinding { get; set; }
@@ -192,8 +192,8 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetMaximum(Autodesk.Windows.RibbonSlider o, out System.Double value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.MaximumBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.MaximumBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -203,8 +203,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TrySetMaximum(Autodesk.Windows.RibbonSlider o, System.Double value)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t != null && t.MaximumBinding != null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings != null && bindings.MaximumBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -216,15 +216,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetMaximumBinding(Autodesk.Windows.RibbonSlider o)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null || t.MaximumBinding == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null || bindings.MaximumBinding == null)
             {
                 var binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("Maximum");
                 return binding;
             }
-            return t.MaximumBinding;
+            return bindings.MaximumBinding;
         }
 
         /// <summary>
@@ -232,12 +232,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static void SetMaximumBinding(Autodesk.Windows.RibbonSlider o, BindingBase bind)
         {
-            RibbonSliderBindings t = (RibbonSliderBindings)o.Bindings;
-            if (t == null)
+            RibbonSliderBindings bindings = (RibbonSliderBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonSliderBindings)o.CreateBindings();
+                bindings = (RibbonSliderBindings)o.CreateBindings();
             }
-            t.MaximumBinding = bind;
+            bindings.MaximumBinding = bind;
         }
     }
 }

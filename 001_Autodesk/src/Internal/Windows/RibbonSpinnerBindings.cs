@@ -27,10 +27,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetChange(Autodesk.Windows.RibbonSpinner o, out object value)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t != null && t.ChangeBinding != null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings != null && bindings.ChangeBinding != null)
             {
-                value = RibbonItemBindings.GetValue(t, RibbonSpinnerBindings.ChangeProperty, t.ChangeBinding);
+                value = RibbonItemBindings.GetValue(bindings, RibbonSpinnerBindings.ChangeProperty, bindings.ChangeBinding);
                 return true;
             }
             value = default(object);
@@ -43,10 +43,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetChange(Autodesk.Windows.RibbonSpinner o, object value)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t != null && t.ChangeBinding != null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings != null && bindings.ChangeBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonSpinnerBindings.ChangeProperty, t.ChangeBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonSpinnerBindings.ChangeProperty, bindings.ChangeBinding, value);
                 return true;
             }
             return false;
@@ -57,15 +57,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetChangeBinding(Autodesk.Windows.RibbonSpinner o)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t == null || t.ChangeBinding == null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings == null || bindings.ChangeBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("Change");
                 return binding;
             }
-            return t.ChangeBinding;
+            return bindings.ChangeBinding;
         }
         /// <summary>
         /// A direct cast throws if Bindings is of another type; null leads to creating a new
@@ -73,12 +73,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static void SetChangeBinding(Autodesk.Windows.RibbonSpinner o, BindingBase bind)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t == null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonSpinnerBindings)o.CreateBindings();
+                bindings = (RibbonSpinnerBindings)o.CreateBindings();
             }
-            t.ChangeBinding = bind;
+            bindings.ChangeBinding = bind;
         }
 
         /// <summary>
@@ -94,10 +94,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetValue(Autodesk.Windows.RibbonSpinner o, out object value)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t != null && t.ValueBinding != null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings != null && bindings.ValueBinding != null)
             {
-                value = RibbonItemBindings.GetValue(t, RibbonSpinnerBindings.ValueProperty, t.ValueBinding);
+                value = RibbonItemBindings.GetValue(bindings, RibbonSpinnerBindings.ValueProperty, bindings.ValueBinding);
                 return true;
             }
             value = default(object);
@@ -109,10 +109,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetValue(Autodesk.Windows.RibbonSpinner o, object value)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t != null && t.ValueBinding != null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings != null && bindings.ValueBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonSpinnerBindings.ValueProperty, t.ValueBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonSpinnerBindings.ValueProperty, bindings.ValueBinding, value);
                 return true;
             }
             return false;
@@ -122,27 +122,27 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetValueBinding(Autodesk.Windows.RibbonSpinner o)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t == null || t.ValueBinding == null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings == null || bindings.ValueBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("Value");
                 return binding;
             }
-            return t.ValueBinding;
+            return bindings.ValueBinding;
         }
         /// <summary>
         /// Replaces any earlier Value binding; creates the bindings object when absent.
         /// </summary>
         public static void SetValueBinding(Autodesk.Windows.RibbonSpinner o, BindingBase bind)
         {
-            RibbonSpinnerBindings t = (RibbonSpinnerBindings)o.Bindings;
-            if (t == null)
+            RibbonSpinnerBindings bindings = (RibbonSpinnerBindings)o.Bindings;
+            if (bindings == null)
             {
-                t = (RibbonSpinnerBindings)o.CreateBindings();
+                bindings = (RibbonSpinnerBindings)o.CreateBindings();
             }
-            t.ValueBinding = bind;
+            bindings.ValueBinding = bind;
         }
     }
 }

@@ -31,12 +31,12 @@ namespace Autodesk.Internal.Windows
         {
             // A direct cast throws InvalidCastException if Bindings holds a bindings object of
             // another type; null passes through and is handled below.
-            RibbonTextBoxBindings t = (RibbonTextBoxBindings)o.Bindings;
-            if (t != null && t.TextValueBinding != null)
+            RibbonTextBoxBindings bindings = (RibbonTextBoxBindings)o.Bindings;
+            if (bindings != null && bindings.TextValueBinding != null)
             {
                 // Reads through the binding rather than the control, so the value comes from
                 // whatever source TextValueBinding points to.
-                value = (string)RibbonItemBindings.GetValue(t, RibbonTextBoxBindings.TextValueProperty, t.TextValueBinding);
+                value = (string)RibbonItemBindings.GetValue(bindings, RibbonTextBoxBindings.TextValueProperty, bindings.TextValueBinding);
                 return true;
             }
             value = default(string);
@@ -49,10 +49,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetTextValue(Autodesk.Windows.RibbonTextBox o, string value)
         {
-            RibbonTextBoxBindings t = (RibbonTextBoxBindings)o.Bindings;
-            if (t != null && t.TextValueBinding != null)
+            RibbonTextBoxBindings bindings = (RibbonTextBoxBindings)o.Bindings;
+            if (bindings != null && bindings.TextValueBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonTextBoxBindings.TextValueProperty, t.TextValueBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonTextBoxBindings.TextValueProperty, bindings.TextValueBinding, value);
                 return true;
             }
             return false;
@@ -63,15 +63,15 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetTextValueBinding(Autodesk.Windows.RibbonTextBox o)
         {
-            RibbonTextBoxBindings t = (RibbonTextBoxBindings)o.Bindings;
-            if (t == null || t.TextValueBinding == null)
+            RibbonTextBoxBindings bindings = (RibbonTextBoxBindings)o.Bindings;
+            if (bindings == null || bindings.TextValueBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("TextValue");
                 return binding;
             }
-            return t.TextValueBinding;
+            return bindings.TextValueBinding;
         }
         /// <summary>
         /// Creates the bindings object on first use; the "as" cast means a bindings object of
@@ -79,12 +79,12 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static void SetTextValueBinding(Autodesk.Windows.RibbonTextBox o, BindingBase binding)
         {
-            RibbonTextBoxBindings t = o.Bindings as RibbonTextBoxBindings;
-            if (t == null)
+            RibbonTextBoxBindings bindings = o.Bindings as RibbonTextBoxBindings;
+            if (bindings == null)
             {
-                t = (RibbonTextBoxBindings)o.CreateBindings();
+                bindings = (RibbonTextBoxBindings)o.CreateBindings();
             }
-            t.TextValueBinding = binding;
+            bindings.TextValueBinding = binding;
         }
         /// <summary>
         /// Uses "as", so a bindings object of another type counts as having no binding instead of
@@ -92,8 +92,8 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool HasTextValueBinding(Autodesk.Windows.RibbonTextBox o)
         {
-            RibbonTextBoxBindings t = o.Bindings as RibbonTextBoxBindings;
-            if (t == null || t.TextValueBinding == null)
+            RibbonTextBoxBindings bindings = o.Bindings as RibbonTextBoxBindings;
+            if (bindings == null || bindings.TextValueBinding == null)
             {
                 return false;
             }
@@ -104,8 +104,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TryGetCommandHandler(Autodesk.Windows.RibbonTextBox o, out System.Windows.Input.ICommand value)
         {
-            RibbonTextBoxBindings t = (RibbonTextBoxBindings)o.Bindings;
-            if (t != null && t.CommandHandlerBinding != null)
+            RibbonTextBoxBindings bindings = (RibbonTextBoxBindings)o.Bindings;
+            if (bindings != null && bindings.CommandHandlerBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -115,8 +115,8 @@ namespace Autodesk.Internal.Windows
 
         public static bool TrySetCommandHandler(Autodesk.Windows.RibbonTextBox o, System.Windows.Input.ICommand value)
         {
-            RibbonTextBoxBindings t = (RibbonTextBoxBindings)o.Bindings;
-            if (t != null && t.CommandHandlerBinding != null)
+            RibbonTextBoxBindings bindings = (RibbonTextBoxBindings)o.Bindings;
+            if (bindings != null && bindings.CommandHandlerBinding != null)
             {
                 throw new InvalidOperationException("Binding is already set.");
             }
@@ -124,31 +124,31 @@ namespace Autodesk.Internal.Windows
         }
         public static BindingBase GetCommandHandlerBinding(Autodesk.Windows.RibbonTextBox o)
         {
-            RibbonTextBoxBindings t = (RibbonTextBoxBindings)o.Bindings;
+            RibbonTextBoxBindings bindings = (RibbonTextBoxBindings)o.Bindings;
             // The default binding targets the control's CommandHandler property by name; renaming
             // that property breaks the path only at run time.
-            if (t == null || t.CommandHandlerBinding == null)
+            if (bindings == null || bindings.CommandHandlerBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("CommandHandler");
                 return binding;
             }
-            return t.CommandHandlerBinding;
+            return bindings.CommandHandlerBinding;
         }
         public static void SetCommandHandlerBinding(Autodesk.Windows.RibbonTextBox o, BindingBase binding)
         {
-            RibbonTextBoxBindings t = o.Bindings as RibbonTextBoxBindings;
-            if (t == null)
+            RibbonTextBoxBindings bindings = o.Bindings as RibbonTextBoxBindings;
+            if (bindings == null)
             {
-                t = (RibbonTextBoxBindings)o.CreateBindings();
+                bindings = (RibbonTextBoxBindings)o.CreateBindings();
             }
-            t.CommandHandlerBinding = binding;
+            bindings.CommandHandlerBinding = binding;
         }
         public static bool HasCommandHandlerBinding(Autodesk.Windows.RibbonTextBox o)
         {
-            RibbonTextBoxBindings t = o.Bindings as RibbonTextBoxBindings;
-            if (t == null || t.CommandHandlerBinding == null)
+            RibbonTextBoxBindings bindings = o.Bindings as RibbonTextBoxBindings;
+            if (bindings == null || bindings.CommandHandlerBinding == null)
             {
                 return false;
             }

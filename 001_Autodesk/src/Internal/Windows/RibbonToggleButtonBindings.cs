@@ -25,11 +25,11 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TryGetCheckState(Autodesk.Windows.RibbonToggleButton o, out System.Nullable<System.Boolean> value)
         {
-            RibbonToggleButtonBindings t = o.Bindings as RibbonToggleButtonBindings;
-            if (t != null && t.CheckStateBinding != null)
+            RibbonToggleButtonBindings bindings = o.Bindings as RibbonToggleButtonBindings;
+            if (bindings != null && bindings.CheckStateBinding != null)
             {
                 // A source value that is not a bool or null throws on this cast.
-                value = (bool?)RibbonItemBindings.GetValue(t, RibbonToggleButtonBindings.CheckStateProperty, t.CheckStateBinding);
+                value = (bool?)RibbonItemBindings.GetValue(bindings, RibbonToggleButtonBindings.CheckStateProperty, bindings.CheckStateBinding);
                 return true;
             }
             value = default(bool?);
@@ -42,10 +42,10 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool TrySetCheckState(Autodesk.Windows.RibbonToggleButton o, System.Nullable<System.Boolean> value)
         {
-            RibbonToggleButtonBindings t = o.Bindings as RibbonToggleButtonBindings;
-            if (t != null && t.CheckStateBinding != null)
+            RibbonToggleButtonBindings bindings = o.Bindings as RibbonToggleButtonBindings;
+            if (bindings != null && bindings.CheckStateBinding != null)
             {
-                RibbonItemBindings.SetValue(t, RibbonToggleButtonBindings.CheckStateProperty, t.CheckStateBinding, value);
+                RibbonItemBindings.SetValue(bindings, RibbonToggleButtonBindings.CheckStateProperty, bindings.CheckStateBinding, value);
                 return true;
             }
             return false;
@@ -56,28 +56,28 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static BindingBase GetCheckStateBinding(Autodesk.Windows.RibbonToggleButton o)
         {
-            RibbonToggleButtonBindings t = o.Bindings as RibbonToggleButtonBindings;
-            if (t == null || t.CheckStateBinding == null)
+            RibbonToggleButtonBindings bindings = o.Bindings as RibbonToggleButtonBindings;
+            if (bindings == null || bindings.CheckStateBinding == null)
             {
                 Binding binding = new Binding();
                 binding.Source = o;
                 binding.Path = new PropertyPath("CheckState");
                 return binding;
             }
-            return t.CheckStateBinding;
+            return bindings.CheckStateBinding;
         }
         /// <summary>
         /// If the existing bindings are of another type, a new object is created; if CreateBindings
-        /// returns another type, t is null and the assignment throws NullReferenceException.
+        /// returns another type, bindings is null and the assignment throws NullReferenceException.
         /// </summary>
         public static void SetCheckStateBinding(Autodesk.Windows.RibbonToggleButton o, BindingBase bind)
         {
-            RibbonToggleButtonBindings t = o.Bindings as RibbonToggleButtonBindings;
-            if (t == null)
+            RibbonToggleButtonBindings bindings = o.Bindings as RibbonToggleButtonBindings;
+            if (bindings == null)
             {
-                t = o.CreateBindings() as RibbonToggleButtonBindings;
+                bindings = o.CreateBindings() as RibbonToggleButtonBindings;
             }
-            t.CheckStateBinding = bind;
+            bindings.CheckStateBinding = bind;
         }
         /// <summary>
         /// False when there is no bindings object, when it is of another type, or when it has no
@@ -85,8 +85,8 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         public static bool HasCheckStateBinding(Autodesk.Windows.RibbonToggleButton o)
         {
-            RibbonToggleButtonBindings t = o.Bindings as RibbonToggleButtonBindings;
-            if (t == null || t.CheckStateBinding == null)
+            RibbonToggleButtonBindings bindings = o.Bindings as RibbonToggleButtonBindings;
+            if (bindings == null || bindings.CheckStateBinding == null)
             {
                 return false;
             }
