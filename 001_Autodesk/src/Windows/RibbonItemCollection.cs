@@ -32,7 +32,7 @@ namespace Autodesk.Windows
             }
         }
 
-        #region ICloneable Members##
+        #region ICloneable Members
         object ICloneable.Clone()
         {
             // Creating the instance from GetType() keeps a derived collection's runtime type, so
