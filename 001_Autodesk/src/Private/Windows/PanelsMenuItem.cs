@@ -28,28 +28,28 @@ namespace Autodesk.Private.Windows
         {
             if (IsVisible)
             {
-                bool flag = true;
+                bool isEnabled = true;
 
-                // With no items the flag stays true, so an empty menu item is enabled.
+                // With no items isEnabled stays true, so an empty menu item is enabled.
                 if (this.Items.Count > 0)
                 {
-                    flag = false;
-                    foreach (object obj in this.Items)
+                    isEnabled = false;
+                    foreach (object item in this.Items)
                     {
-                        RibbonPanel ribbonPanel = obj as RibbonPanel;
+                        RibbonPanel ribbonPanel = item as RibbonPanel;
                         // Any item that is not a panel, or a panel that is neither floating nor
                         // anonymous, enables the menu item; only a list made entirely of floating
                         // or anonymous panels disables it.
                         if (ribbonPanel == null || !ribbonPanel.IsFloating && !ribbonPanel.IsAnonymous)
                         {
-                            flag = true;
+                            isEnabled = true;
                             break;
                         }
                     }
                 }
                 // Hiding the item leaves IsEnabled unchanged; it is only updated on becoming
                 // visible.
-                this.IsEnabled = flag;
+                this.IsEnabled = isEnabled;
             }
         }                
     }
