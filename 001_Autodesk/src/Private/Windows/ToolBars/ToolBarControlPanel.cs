@@ -50,15 +50,15 @@ namespace Autodesk.Private.Windows.ToolBars
             if (toolBarControl == null)
                 return base.MeasureOverride(constraint);
 
-            Size cz = new Size(0, 0);
+            Size totalSize = new Size(0, 0);
             Size childConstraintSize = new Size(Double.PositiveInfinity, constraint.Height);
             foreach (FrameworkElement child in InternalChildren)
             {
-                RibbonItem contextManager = child.DataContext as RibbonItem;
+                RibbonItem item = child.DataContext as RibbonItem;
 
                 // Items that are not visible RibbonItems are still measured, so their DesiredSize
                 // is valid, but they add nothing to the total width.
-                if (contextManager == null || !contextManager.IsVisible)
+                if (item == null || !item.IsVisible)
                 {
                     child.Measure(childConstraintSize);
                     continue;
@@ -71,9 +71,9 @@ namespace Autodesk.Private.Windows.ToolBars
                 // Gives each child as much size as is available
                 child.Measure(childConstraintSize);
 
-                cz.Width = cz.Width + child.DesiredSize.Width;
+                totalSize.Width = totalSize.Width + child.DesiredSize.Width;
 
-                cz.Height = Math.Max(child.DesiredSize.Height, cz.Height);
+                totalSize.Height = Math.Max(child.DesiredSize.Height, totalSize.Height);
             }
 
             // Clean up any overflow before we start measuring
@@ -81,21 +81,21 @@ namespace Autodesk.Private.Windows.ToolBars
 
             bool isFirstOverflow = true;
 
-            int ii = InternalChildren.Count - 1;
+            int index = InternalChildren.Count - 1;
             // Stops once the rest fits or every child has been checked, so a panel with no items
             // ends with an empty overflow.
-            while (cz.Width > constraint.Width && ii >= 0)
+            while (totalSize.Width > constraint.Width && index >= 0)
             {
                 // If our control is bigger than our parent start looping through the panels from the end to find the first panel we can pull off to make room
-                FrameworkElement child = InternalChildren[ii--] as FrameworkElement;
+                FrameworkElement child = InternalChildren[index--] as FrameworkElement;
 
                 if (child != null)
                 {
-                    RibbonItem contextManager = child.DataContext as RibbonItem;
-                    if (contextManager != null && contextManager.IsVisible)
+                    RibbonItem item = child.DataContext as RibbonItem;
+                    if (item != null && item.IsVisible)
                     {
                         // The width is clamped at zero so rounding can never make it negative.
-                        cz.Width = Math.Max(cz.Width - child.DesiredSize.Width, 0);
+                        totalSize.Width = Math.Max(totalSize.Width - child.DesiredSize.Width, 0);
 
                         if (isFirstOverflow)
                         {
@@ -113,7 +113,7 @@ namespace Autodesk.Private.Windows.ToolBars
                         child.Visibility = Visibility.Collapsed;
                         // Inserting at 0 keeps OverflowItems in the original left-to-right order
                         // even though the loop walks backward.
-                        toolBarControl.OverflowItems.Insert(0, contextManager);
+                        toolBarControl.OverflowItems.Insert(0, item);
                     }
                 }
             }
@@ -122,7 +122,7 @@ namespace Autodesk.Private.Windows.ToolBars
             // overflowed.
             toolBarControl.SetValue(ToolBarControl.HasOverflowItemsPropertyKey, toolBarControl.OverflowItems.Count > 0);
 
-            return cz;
+            return totalSize;
         }
         #endregion
 
