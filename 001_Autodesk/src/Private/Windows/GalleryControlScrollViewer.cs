@@ -24,7 +24,7 @@ namespace Autodesk.Private.Windows
             }
         }
 
-        public static readonly DependencyProperty UseSpecialScrollBarProperty = DependencyProperty.Register("UseSpecialScrollBar", typeof(Boolean), typeof(GalleryControlScrollViewer), new FrameworkPropertyMetadata((Boolean)(true), FrameworkPropertyMetadataOptions.None, null));
+        public static readonly DependencyProperty UseSpecialScrollBarProperty = DependencyProperty.Register("UseSpecialScrollBar", typeof(Boolean), typeof(GalleryControlScrollViewer), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.None, null));
 
         public Int32 Rows
         {
@@ -41,7 +41,7 @@ namespace Autodesk.Private.Windows
         /// <summary>
         /// Zero means no fixed row count; the height is then rounded down from the available space.
         /// </summary>
-        public static readonly DependencyProperty RowsProperty = DependencyProperty.Register("Rows", typeof(Int32), typeof(GalleryControlScrollViewer), new FrameworkPropertyMetadata((Int32)(0), FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentArrange, null));
+        public static readonly DependencyProperty RowsProperty = DependencyProperty.Register("Rows", typeof(Int32), typeof(GalleryControlScrollViewer), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentArrange, null));
 
         protected override Size MeasureOverride(Size constraint)
         {
