@@ -15,18 +15,18 @@ namespace Autodesk.Private.Windows
         /// <summary>
         /// Both defaults come from the system menu font when the object is created.
         /// </summary>
-        private FontFamily _ComponentPanelFontFamily = SystemFonts.MenuFontFamily;
+        private FontFamily _ComponentFontFamily = SystemFonts.MenuFontFamily;
 
         public FontFamily ComponentFontFamily
         {
-            get { return _ComponentPanelFontFamily; }
+            get { return _ComponentFontFamily; }
             set
             {
                 // Raises PropertyChanged only when the value actually differs, so setting the same
                 // family again stays silent.
-                if (_ComponentPanelFontFamily != value)
+                if (_ComponentFontFamily != value)
                 {
-                    _ComponentPanelFontFamily = value;
+                    _ComponentFontFamily = value;
                     NotifyPropertyChanged("ComponentFontFamily");
                 }
             }
