@@ -91,7 +91,7 @@ namespace Autodesk.Private.Windows
                 // images, becomes static content.
                 Uri uri = obj as Uri;
                 if (uri != null)
-                    res.Uri = (Uri)uri;
+                    res.Uri = uri;
                 else
                 {
                     // assume it's content
