@@ -13,25 +13,25 @@ namespace Autodesk.Private.Windows
     {
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            string s = value as string;
-            if (!string.IsNullOrEmpty(s))
+            string name = value as string;
+            if (!string.IsNullOrEmpty(name))
             {
-                TabTheme o = null;
+                TabTheme theme = null;
 
-                if (TabThemes.StandardThemes.TryGetValue(s, out o))
+                if (TabThemes.StandardThemes.TryGetValue(name, out theme))
                 {
-                    return o;
+                    return theme;
                 }
 
-                if (TabThemes.CustomThemes.TryGetValue(s, out o))
+                if (TabThemes.CustomThemes.TryGetValue(name, out theme))
                 {
-                    return o;
+                    return theme;
                 }
 
                 // An unknown name fails loudly rather than falling back to a default theme.
                 throw new InvalidOperationException(string.Format(
                                                                   "Tab theme '{0}' is not found in TabThemes.Themes collection. Please note theme names are case sensitive.",
-                                                                  s));
+                                                                  name));
             }
 
             // A null, empty or non-string value is returned unchanged.
