@@ -28,18 +28,18 @@ namespace Autodesk.Private.Windows
 
             // A copy is adjusted so the caller's rect stays unchanged; only Y is ever moved.
             var rect = new Rect(keyTipRect.Location, keyTipRect.Size);
-            var ri = RibbonUtil.GetAncestor(this, typeof(RibbonControl)) as RibbonControl;
+            var ribbon = RibbonUtil.GetAncestor(this, typeof(RibbonControl)) as RibbonControl;
 
             // Outside a RibbonControl the key tip rect is returned unchanged.
-            if (ri != null)
+            if (ribbon != null)
             {
-                if (!ri.IsTruncated && ri.Dock == Internal.Windows.RibbonDock.Top && ri.AutoHideMode != Internal.Windows.RibbonAutoHideMode.HidePanelBar)
+                if (!ribbon.IsTruncated && ribbon.Dock == Internal.Windows.RibbonDock.Top && ribbon.AutoHideMode != Internal.Windows.RibbonAutoHideMode.HidePanelBar)
                 {
                     // If we aren't truncated, we are in the Ribbon at the top and not hiding the panel bar, then 
                     // we always want the key tip to appear on the bottom so it doesn't overlap the first row of the ribbon.
                     rect.Y = (this.ActualHeight / 2d) + (this.FontSize / 2d);
                 }
-                else if (ri.Dock == Internal.Windows.RibbonDock.Left || ri.Dock == Internal.Windows.RibbonDock.Floating)
+                else if (ribbon.Dock == Internal.Windows.RibbonDock.Left || ribbon.Dock == Internal.Windows.RibbonDock.Floating)
                 {
                     // If we are in the Ribbon at the left (or floating???), then we want the key tip to appear more centered and
                     // below the button since the icon will be rotated centered past the 90 degree angle.
@@ -61,12 +61,12 @@ namespace Autodesk.Private.Windows
         {
             Transform transform = null;
             // With no RibbonControl ancestor, or with top docking, no transform is returned.
-            var ri = RibbonUtil.GetAncestor(this, typeof(RibbonControl)) as RibbonControl;
+            var ribbon = RibbonUtil.GetAncestor(this, typeof(RibbonControl)) as RibbonControl;
 
-            if (ri != null)
+            if (ribbon != null)
             {
                 // return a transform to rotate the  icon if we are left docked (or floating???)
-                switch (ri.Dock)
+                switch (ribbon.Dock)
                 {
                     case Internal.Windows.RibbonDock.Left:
                     case Internal.Windows.RibbonDock.Floating:
