@@ -61,13 +61,13 @@ public static class UidGenerator
                 {
                     piece.UID = null;
                 } else {
-                    string s = piece.UID;
+                    string uid = piece.UID;
                     // The first holder of a UID keeps it; later items with the same UID, or with
                     // none, are queued for a new one.
-                    if (string.IsNullOrEmpty(s) || found.ContainsKey(s)) {
+                    if (string.IsNullOrEmpty(uid) || found.ContainsKey(uid)) {
                         uidsToChange.Add(piece);
-                    } else if (!string.IsNullOrEmpty(s)) {
-                    found[s] = null;
+                    } else if (!string.IsNullOrEmpty(uid)) {
+                    found[uid] = null;
                     }
                 }
             }
