@@ -73,9 +73,9 @@ namespace Autodesk.Windows
             string biggestString = string.Empty;
             // Only visible items that show text count, because hidden labels never need room in
             // the list.
-            foreach (var menu in comboBox.ItemsSource)
+            foreach (var entry in comboBox.ItemsSource)
             {
-                RibbonItem ribbonItem = menu as RibbonItem;
+                RibbonItem ribbonItem = entry as RibbonItem;
                 if (null != ribbonItem &&
                     ribbonItem.IsVisible &&
                     ribbonItem.ShowText &&
