@@ -337,7 +337,7 @@ namespace Autodesk.Internal.Windows
             {
                 // After a floating frame is dropped, the ribbon is laid out again and every
                 // overlay is rebuilt, because panel positions and popups may have changed.
-                case 0: // NotDragging
+                case FloatingFrame.DraggingStateChangedEventArgs.NotDragging:
                     (ParentControl as RibbonControl)?.UpdateLayout();
                     Visibility = Visibility.Visible;
                     Dispatcher.Invoke(() =>
@@ -347,7 +347,7 @@ namespace Autodesk.Internal.Windows
                     break;
                 // All overlays are hidden while a frame is being dragged, so the hook does not
                 // hit-test stale rectangles.
-                case 1: // PreDragging
+                case FloatingFrame.DraggingStateChangedEventArgs.PreDragging:
                     foreach (RibbonDragDropOverlay overlay in AdditionalOverlays.Values)
                     {
                         overlay.Visibility = Visibility.Hidden;
