@@ -135,7 +135,7 @@ namespace Autodesk.Internal.Windows
                     // OriginalRightPanel is the item just before the parent row panel in the
                     // panel's Items. If the parent is first or not found, the index is below 0 and
                     // it stays null.
-                    var index = root.Items.IndexOf((RibbonItem)this.OriginalParentPanel) - 1;
+                    var index = root.Items.IndexOf(this.OriginalParentPanel) - 1;
                     this.OriginalRightPanel = index >= 0 ? root.Items[index] as RibbonRowPanel : null;
                 }
                 CreateContextMenu();

@@ -1729,7 +1729,7 @@ namespace Autodesk.Internal.Windows
                 int panelBreakIdx = mainPanel.Items.FindByType<RibbonPanelBreak>();
                 if (panelBreakIdx < 0)
                     return false;
-                return mainPanel.Items.IndexOf(lastItem ?? (ri as RibbonItem)) > panelBreakIdx;
+                return mainPanel.Items.IndexOf(lastItem ?? ri) > panelBreakIdx;
             }
 
             public static string ExtractText(RibbonItem ri)
