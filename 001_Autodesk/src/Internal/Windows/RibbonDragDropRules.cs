@@ -429,24 +429,24 @@ namespace Autodesk.Internal.Windows
             if (ddData.SourceControlData is RibbonSeparator)
                 return false;
 
-            var ucs = RibbonColumnSet.CreateFrom
+            var columnSet = RibbonColumnSet.CreateFrom
             (
                 ddData.SourceContainer as RibbonRowPanel,
                 ddData.SourcePanelControl.DataContext as RibbonPanel,
                 ddData.SourcePanelControl
             );
-            if (ucs != null)
+            if (columnSet != null)
             {
                 // A null index means the source is not in the set; the source slot and set are
                 // then left as they were.
-                var start_ij = ucs.IndexOf(ddData.SourceControlData);
-                if (start_ij != null)
+                var sourceIndex = columnSet.IndexOf(ddData.SourceControlData);
+                if (sourceIndex != null)
                 {
-                    ddData.SourceControlDataIndex = start_ij;
+                    ddData.SourceControlDataIndex = sourceIndex;
                     // The source is taken out of its column but its position is kept in
                     // SourceControlDataIndex so a cancel can put it back.
-                    ucs.Remove(ddData.SourceControlData, true, true, false);
-                    ddData.SourceColumnSet = ucs;
+                    columnSet.Remove(ddData.SourceControlData, true, true, false);
+                    ddData.SourceColumnSet = columnSet;
                 }
             }
             return false;
@@ -1025,10 +1025,10 @@ namespace Autodesk.Internal.Windows
                     }
                 }
                 bool layoutUpdated = false;
-                bool prevBtnSize = IsLargeRibbonButton(btn);
+                bool wasLarge = IsLargeRibbonButton(btn);
                 // A large button is resized within the column set that follows it, else the one
                 // before it, else on its own.
-                if (prevBtnSize)
+                if (wasLarge)
                 {
                     var btnParentItem = (btn.Parent as RibbonItem) ?? btn;
                     var btnOwnerPanel = btnParentItem?.Parent as RibbonPanel;
@@ -1036,16 +1036,16 @@ namespace Autodesk.Internal.Windows
                     var btnNextIdx = btnOwnerPanel.Items.IndexOf(btnParentItem) + 1;
                     if (btnNextIdx < btnOwnerPanel.Items.Count)
                     {
-                        var ucSet = RibbonColumnSet.CreateFrom(btnOwnerPanel.Items[btnNextIdx] as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
-                        if (ucSet == null)
+                        var columnSet = RibbonColumnSet.CreateFrom(btnOwnerPanel.Items[btnNextIdx] as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
+                        if (columnSet == null)
                         {
                             var rpIdx = btnOwnerPanel.Items.IndexOf(btnParentItem) - 1;
                             if (rpIdx >= 0)
                             {
-                                var rpCurr = RibbonColumnSet.CreateFrom(btnOwnerPanel.Items[rpIdx] as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
-                                if (rpCurr != null)
+                                var previousColumnSet = RibbonColumnSet.CreateFrom(btnOwnerPanel.Items[rpIdx] as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
+                                if (previousColumnSet != null)
                                 {
-                                    layoutUpdated = DoResizeInColumnSet(rpCurr, btn, desiredResizeTarget, e);
+                                    layoutUpdated = DoResizeInColumnSet(previousColumnSet, btn, desiredResizeTarget, e);
                                 }
                                 else
                                 {
@@ -1059,7 +1059,7 @@ namespace Autodesk.Internal.Windows
                         }
                         else
                         {
-                            layoutUpdated = DoResizeInColumnSet(ucSet, btn, desiredResizeTarget, e);
+                            layoutUpdated = DoResizeInColumnSet(columnSet, btn, desiredResizeTarget, e);
                         }
                     }
                     else
@@ -1069,8 +1069,8 @@ namespace Autodesk.Internal.Windows
                 }
                 else
                 {
-                    var ucSet = RibbonColumnSet.CreateFrom(btn.Parent as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
-                    if (ucSet == null)
+                    var columnSet = RibbonColumnSet.CreateFrom(btn.Parent as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
+                    if (columnSet == null)
                     {
                         bool isPartiallyHandled = false;
                         var mainParentLayout = PanelLayoutInfo.ExtractFrom(btn);
@@ -1088,8 +1088,8 @@ namespace Autodesk.Internal.Windows
                             }
                             mainParentLayout.MainPanel.Items.Insert(0, rp);
                             targetPanel.UpdateLayout();
-                            ucSet = RibbonColumnSet.CreateFrom(btn.Parent as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
-                            layoutUpdated = DoResizeInColumnSet(ucSet, btn, desiredResizeTarget, e);
+                            columnSet = RibbonColumnSet.CreateFrom(btn.Parent as RibbonRowPanel, visual.DataContext as RibbonPanel, visual);
+                            layoutUpdated = DoResizeInColumnSet(columnSet, btn, desiredResizeTarget, e);
                             isPartiallyHandled = true;
                         }
 
@@ -1100,24 +1100,24 @@ namespace Autodesk.Internal.Windows
                     }
                     else
                     {
-                        ucSet.ParentPanel.Items.PauseCollectionChanged();
-                        layoutUpdated = DoResizeInColumnSet(ucSet, btn, desiredResizeTarget, e);
-                        ucSet.CompactColumns();
+                        columnSet.ParentPanel.Items.PauseCollectionChanged();
+                        layoutUpdated = DoResizeInColumnSet(columnSet, btn, desiredResizeTarget, e);
+                        columnSet.CompactColumns();
                         // verify that we don't have two single large items next to each other with an invalid empty column next to
                         // one of them
-                        var hasSimpleLargeItems = ucSet.IsOnlyVisibleItemInColumn(btn);
+                        var hasSimpleLargeItems = columnSet.IsOnlyVisibleItemInColumn(btn);
                         // After shrinking, if the button is alone in a single column and its
                         // nearest neighbours (ignoring spacers) are not large, the column is
                         // dissolved and the button placed straight in the panel.
-                        if (layoutUpdated && ucSet.ColumnCount == 1 && hasSimpleLargeItems == true && !IsLargeRibbonButton(btn))
+                        if (layoutUpdated && columnSet.ColumnCount == 1 && hasSimpleLargeItems == true && !IsLargeRibbonButton(btn))
                         {
                             visual.UpdateLayout();
                             FrameworkElement elemOtherLarge = null;
                             FrameworkElement elemOtherLargeR = null;
-                            int idxLeft = ucSet.ParentPanel.Items.IndexOf(ucSet[0]) - 1;
+                            int idxLeft = columnSet.ParentPanel.Items.IndexOf(columnSet[0]) - 1;
                             while (idxLeft >= 0)
                             {
-                                var item = ucSet.ParentPanel.Items[idxLeft];
+                                var item = columnSet.ParentPanel.Items[idxLeft];
                                 if (item == null || item is RibbonRowBreak || item is RibbonPanelBreak)
                                     break;
                                 if (item is RibbonSeparator sep && sep.SeparatorStyle != RibbonSeparatorStyle.Line)
@@ -1128,10 +1128,10 @@ namespace Autodesk.Internal.Windows
                                 elemOtherLarge = RibbonUtil.FindVisualChildByDataContext(visual, item);
                                 break;
                             }
-                            int idxRight = ucSet.ParentPanel.Items.IndexOf(ucSet[0]) + 1;
-                            while (idxRight < ucSet.ParentPanel.Items.Count)
+                            int idxRight = columnSet.ParentPanel.Items.IndexOf(columnSet[0]) + 1;
+                            while (idxRight < columnSet.ParentPanel.Items.Count)
                             {
-                                var item = ucSet.ParentPanel.Items[idxRight];
+                                var item = columnSet.ParentPanel.Items[idxRight];
                                 if (item == null || item is RibbonRowBreak || item is RibbonPanelBreak)
                                     break;
                                 if (item is RibbonSeparator sep && sep.SeparatorStyle != RibbonSeparatorStyle.Line)
@@ -1149,14 +1149,14 @@ namespace Autodesk.Internal.Windows
                             )
                             {
                                 var btnRowPanel = btn.Parent as RibbonRowPanel;
-                                ucSet.ParentPanel.Items.Remove(btnRowPanel);
+                                columnSet.ParentPanel.Items.Remove(btnRowPanel);
                                 btn.Parent.Items.Remove(btn);
                                 // idxLeft + 1 is the former position of the column, or 0 when the
                                 // scan reached the start.
-                                ucSet.ParentPanel.Items.Insert(idxLeft + 1, btn);
+                                columnSet.ParentPanel.Items.Insert(idxLeft + 1, btn);
                             }
                         }
-                        ucSet.ParentPanel.Items.UnpauseCollectionChanged(true);
+                        columnSet.ParentPanel.Items.UnpauseCollectionChanged(true);
                     }
                 }
                 if (layoutUpdated)
@@ -1194,13 +1194,13 @@ namespace Autodesk.Internal.Windows
                     // if this is a panel and we're collapsing from a large population into standard
                     // or small population, we need to adjust the layout in response to the
                     // ugly layout top measure which gets on itself sometimes
-                    var rp = btn.Parent as RibbonPanel;
-                    rp.Items.PauseCollectionChanged();
-                    var ii = rp.Items.IndexOf(btn);
-                    rp.Items.RemoveAt(ii);
-                    var prp = RibbonColumnSet.CreateColumn(3, btn, 0);
-                    rp.Items.Insert(ii, prp);
-                    rp.Items.UnpauseCollectionChanged(true);
+                    var panel = btn.Parent as RibbonPanel;
+                    panel.Items.PauseCollectionChanged();
+                    var ii = panel.Items.IndexOf(btn);
+                    panel.Items.RemoveAt(ii);
+                    var column = RibbonColumnSet.CreateColumn(3, btn, 0);
+                    panel.Items.Insert(ii, column);
+                    panel.Items.UnpauseCollectionChanged(true);
                 }
             }
             return resized;
@@ -1210,16 +1210,16 @@ namespace Autodesk.Internal.Windows
         /// Perform resize operations in a column set to rearrange the layout of the ribbon where the size between
         /// the rows and columns is different when stretching and rearranging ribbon buttons
         /// </summary>
-        /// <param name="ucs"></param>
+        /// <param name="columnSet"></param>
         /// <param name="btn"></param>
         /// <param name="desiredParameters"></param>
         /// <param name="e"></param>
         /// <returns></returns>
-        private static bool DoResizeInColumnSet(RibbonColumnSet ucs, RibbonButton btn, DesiredSizeParameters desiredParameters, RibbonDragDropControlOverlay.ControlResizeEventArgs e)
+        private static bool DoResizeInColumnSet(RibbonColumnSet columnSet, RibbonButton btn, DesiredSizeParameters desiredParameters, RibbonDragDropControlOverlay.ControlResizeEventArgs e)
         {
             // This is the same test as IsLargeRibbonButton, taken before the new size is applied.
             bool btnLarge = btn.Size == RibbonItemSize.Large && btn.ShowText && btn.Orientation == Orientation.Vertical;
-            var currCoord = ucs.IndexOf(btn);
+            var currCoord = columnSet.IndexOf(btn);
             if (currCoord != null)
             {
                 // in a column set
@@ -1232,11 +1232,11 @@ namespace Autodesk.Internal.Windows
                     // at the split point, or at the old column index if no split piece is found.
                     if (!btnLarge && newLarge)
                     {
-                        int iiPanel = ucs.IndexOfFirstSubPanel + ucs.IndexOf(currCoord.Panel);
-                        var remainder = ucs.Split(btn, new Point(0, 0), 1.0);
+                        int iiPanel = columnSet.IndexOfFirstSubPanel + columnSet.IndexOf(currCoord.Panel);
+                        var remainder = columnSet.Split(btn, new Point(0, 0), 1.0);
                         if (remainder == null)
                             return true;
-                        ucs.Remove(btn, true, true);
+                        columnSet.Remove(btn, true, true);
                         switch (remainder.Length)
                         {
                             default:
@@ -1244,41 +1244,41 @@ namespace Autodesk.Internal.Windows
                             case 0:
                                 break;
                             case 1:
-                                int idx = ucs.ParentPanel.Items.IndexOf(remainder[0]);
+                                int idx = columnSet.ParentPanel.Items.IndexOf(remainder[0]);
                                 if (idx >= 0)
                                 {
-                                    ucs.ParentPanel.Items.Insert(idx, btn);
+                                    columnSet.ParentPanel.Items.Insert(idx, btn);
                                 }
                                 else
                                 {
-                                    ucs.ParentPanel.Items.Insert(iiPanel, btn);
+                                    columnSet.ParentPanel.Items.Insert(iiPanel, btn);
                                 }
                                 break;
                             case 2:
                                 // The split-off column is gone when the button was all it held.
-                                int i2 = ucs.ParentPanel.Items.IndexOf(remainder[1]);
-                                ucs.ParentPanel.Items.Insert(i2 >= 0 ? i2 : ucs.ParentPanel.Items.IndexOf(remainder[0]) + 1, btn);
+                                int i2 = columnSet.ParentPanel.Items.IndexOf(remainder[1]);
+                                columnSet.ParentPanel.Items.Insert(i2 >= 0 ? i2 : columnSet.ParentPanel.Items.IndexOf(remainder[0]) + 1, btn);
                                 break;
                         }
                     }
                     else if (btnLarge)
                     {
                         // eliminating clutter is important
-                        int iiPanel = ucs.IndexOf(btn.Parent as RibbonRowPanel);
-                        ucs.Join(ucs[iiPanel], ucs[iiPanel + 1]);
+                        int iiPanel = columnSet.IndexOf(btn.Parent as RibbonRowPanel);
+                        columnSet.Join(columnSet[iiPanel], columnSet[iiPanel + 1]);
                         if (iiPanel - 1 >= 0)
                         {
-                            ucs.Join(ucs[iiPanel - 1], ucs[iiPanel]);
-                            ucs.Compact(iiPanel - 1);
+                            columnSet.Join(columnSet[iiPanel - 1], columnSet[iiPanel]);
+                            columnSet.Compact(iiPanel - 1);
                         }
                         else
                         {
-                            ucs.Compact(iiPanel);
+                            columnSet.Compact(iiPanel);
                         }
                     }
                     else if (!IsLargeRibbonButton(btn))
                     {
-                        ucs.FillColumns();
+                        columnSet.FillColumns();
                     }
                 }
                 else
@@ -1305,40 +1305,40 @@ namespace Autodesk.Internal.Windows
                     // remove button and move it into the main panel for resizing and repositioning
                     // it outside a column set
                     int btnIdx = btn.Parent.Items.IndexOf(btn);
-                    var ro = btn.Parent as RibbonRowPanel;
+                    var rowPanel = btn.Parent as RibbonRowPanel;
                     // if removing the button leaves the parent empty, then just delete it
-                    if (ro != null && ro.Items.Count == 1)
-                        ro.Parent.Items.Remove(ro);
+                    if (rowPanel != null && rowPanel.Items.Count == 1)
+                        rowPanel.Parent.Items.Remove(rowPanel);
                     btn.Parent.Items.Remove(btn);
                     desiredParameters.Apply(btn);
                     // A button before the first subpanel is added at the front of the first
                     // column; otherwise it goes at the end of the last column.
-                    if (btnIdx < ucs.IndexOfFirstSubPanel)
+                    if (btnIdx < columnSet.IndexOfFirstSubPanel)
                     {
-                        var rp = ucs[0];
-                        ucs = RibbonColumnSet.CreateFrom(rp, ucs.ParentPanel, ucs.ParentPanelVisual);
-                        ucs.FillColumns();
-                        ucs.Insert(rp, 0, 0, btn);
+                        var rp = columnSet[0];
+                        columnSet = RibbonColumnSet.CreateFrom(rp, columnSet.ParentPanel, columnSet.ParentPanelVisual);
+                        columnSet.FillColumns();
+                        columnSet.Insert(rp, 0, 0, btn);
                         // fix the cramp that happens at the end when the user drags a button onto the main
                         // panel and repairs the slideout where all the earlier packings were made invalid
                         if (e.OriginalSize.Height < 2.0 * RibbonWidgetUIResource.RibbonButtonMinHeight)
                         {
-                            int rp_left = ucs.ParentPanel.Items.IndexOf(rp) - 1;
-                            if (rp_left >= 0)
+                            int leftIdx = columnSet.ParentPanel.Items.IndexOf(rp) - 1;
+                            if (leftIdx >= 0)
                             {
-                                var rp_t = ucs.ParentPanel.Items[rp_left] as RibbonRowPanel;
-                                if (rp_t != null && rp_t != e.OriginalRightPanel)
+                                var leftRowPanel = columnSet.ParentPanel.Items[leftIdx] as RibbonRowPanel;
+                                if (leftRowPanel != null && leftRowPanel != e.OriginalRightPanel)
                                 {
-                                    ucs.Join(rp_t, rp);
-                                    ucs.CompactColumns();
+                                    columnSet.Join(leftRowPanel, rp);
+                                    columnSet.CompactColumns();
                                 }
                             }
                         }
-                        ucs.Compact(0);
+                        columnSet.Compact(0);
                     }
                     else
                     {
-                        ucs.Insert(ucs[int.MaxValue], int.MaxValue, 0, btn);
+                        columnSet.Insert(columnSet[int.MaxValue], int.MaxValue, 0, btn);
                     }
                 }
             }
@@ -1483,8 +1483,8 @@ namespace Autodesk.Internal.Windows
             bool purged = false;
             for (int ii = iiRight; ii >= iiLeft; ii--)
             {
-                var seperate = item.Parent.Items[ii] as RibbonSeparator;
-                if (seperate != null && seperate.SeparatorStyle != RibbonSeparatorStyle.Line)
+                var spacer = item.Parent.Items[ii] as RibbonSeparator;
+                if (spacer != null && spacer.SeparatorStyle != RibbonSeparatorStyle.Line)
                 {
                     item.Parent.Items.RemoveAt(ii);
                     purged = true;
@@ -1531,7 +1531,7 @@ namespace Autodesk.Internal.Windows
                     purgable = true;
                     purge.Clear();
                 }
-                else if (item is RibbonSeparator seperate && seperate.SeparatorStyle != RibbonSeparatorStyle.Line)
+                else if (item is RibbonSeparator spacer && spacer.SeparatorStyle != RibbonSeparatorStyle.Line)
                 {
                     purge.Add(ii);
                 }
