@@ -71,8 +71,8 @@ namespace Autodesk.Internal.Windows
                     // The element's top-left corner is converted into Overlay coordinates and used
                     // as a left/top margin, e.g. an element at (40, 12) within the overlay gives
                     // the margin 40,12,0,0.
-                    Point PointOfRelativeScreen = (DataContext as FrameworkElement).TransformToVisual(Overlay).Transform(new Point(0, 0));
-                    locationAsMargin = new Thickness(PointOfRelativeScreen.X, PointOfRelativeScreen.Y, 0, 0);
+                    Point topLeft = (DataContext as FrameworkElement).TransformToVisual(Overlay).Transform(new Point(0, 0));
+                    locationAsMargin = new Thickness(topLeft.X, topLeft.Y, 0, 0);
                 }
 
                 return locationAsMargin;
@@ -158,15 +158,15 @@ namespace Autodesk.Internal.Windows
             }
 
             // Refresh the Margin Manually
-            var tmp = this.FindVisualChild<Grid>();
-            if (tmp != null)
+            var grid = this.FindVisualChild<Grid>();
+            if (grid != null)
             {
-                var m = tmp.GetBindingExpression(FrameworkElement.MarginProperty);
-                if (m != null)
+                var marginBinding = grid.GetBindingExpression(FrameworkElement.MarginProperty);
+                if (marginBinding != null)
                 {
                     // The binding is refreshed by hand because the tracked element's position
                     // changes without any property change that the binding would observe.
-                    m.UpdateTarget();
+                    marginBinding.UpdateTarget();
                 }
             }
         }

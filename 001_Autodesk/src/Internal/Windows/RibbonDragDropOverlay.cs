@@ -1071,8 +1071,8 @@ namespace Autodesk.Internal.Windows
                         return;
                     }
 
-                    FrameworkElement holeResults = GetElementUnderMouse(ptHit);
-                    if (holeResults == null)
+                    FrameworkElement elementUnderCursor = GetElementUnderMouse(ptHit);
+                    if (elementUnderCursor == null)
                     {
                         // You are no longer hovering over anything valid
                         RibbonDragDropRules.CancelDropPreview(dragdropData);
@@ -1081,9 +1081,9 @@ namespace Autodesk.Internal.Windows
                     
                     // The preview runs only if the element now under the cursor is the hovered
                     // element, or one of them contains the other.
-                    DependencyObject ancestor = holeResults?.FindCommonVisualAncestor(hoverElement);
+                    DependencyObject ancestor = elementUnderCursor?.FindCommonVisualAncestor(hoverElement);
 
-                    if (ancestor == hoverElement || (holeResults != null && ancestor == holeResults))
+                    if (ancestor == hoverElement || (elementUnderCursor != null && ancestor == elementUnderCursor))
                     {
                         Point ptRelative = Child.TranslatePoint(ptHit, hoverElement);
                         bool result = RibbonDragDropRules.PreviewDrop(dragdropData, hoverElement, ptRelative);
