@@ -565,8 +565,8 @@ namespace Autodesk.Internal.InfoCenter
             else
             {
                 // raise the event to the consumer
-                if (this.bp != null)
-                    bp(this, new EventArgs());
+                if (this.mBalloonItemClicked != null)
+                    mBalloonItemClicked(this, new EventArgs());
             }
         }
 
@@ -975,7 +975,7 @@ namespace Autodesk.Internal.InfoCenter
         /// </summary>
         public EventHandler ClosedByTimer;
 
-        private EventHandler<EventArgs> bp;
+        private EventHandler<EventArgs> mBalloonItemClicked;
 
         /// <summary>
         /// This event is used to pass control back to the client when
@@ -988,12 +988,12 @@ namespace Autodesk.Internal.InfoCenter
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                bp += value;
+                mBalloonItemClicked += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                bp -= value;
+                mBalloonItemClicked -= value;
             }
         }
         #endregion
