@@ -362,7 +362,7 @@ namespace Autodesk.Internal.InfoCenter
             }
             else
             {
-                this.Opacity = (double)mCurrOpacity;
+                this.Opacity = mCurrOpacity;
             }
         }
 
@@ -384,7 +384,7 @@ namespace Autodesk.Internal.InfoCenter
                 mCurrOpacity = mOpacity;
             }
 
-            this.Opacity = (double)mCurrOpacity;
+            this.Opacity = mCurrOpacity;
         }
         #endregion
 
@@ -427,7 +427,7 @@ namespace Autodesk.Internal.InfoCenter
             // A balloon hidden while shown, by the user or a close, fades in again from
             // transparent.
             if (mEnableFading == true)
-                this.Opacity = (double)(mCurrOpacity = 0);
+                this.Opacity = mCurrOpacity = 0;
 
             // The host application window is passed as owner, so the balloon stays with it in
             // z-order.
@@ -480,7 +480,7 @@ namespace Autodesk.Internal.InfoCenter
             base.OnMouseMove(e);
 
             // Hovering forces full opacity, even when the configured opacity is lower.
-            this.Opacity = (double)(mCurrOpacity = 1);
+            this.Opacity = mCurrOpacity = 1;
 
             if (mFadingOut == true)
             {
@@ -520,7 +520,7 @@ namespace Autodesk.Internal.InfoCenter
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
-            this.Opacity = (double)(mCurrOpacity = 1);
+            this.Opacity = mCurrOpacity = 1;
 
             if (mFadingOut == true)
             {
