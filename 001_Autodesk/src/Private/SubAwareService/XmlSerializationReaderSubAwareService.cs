@@ -38,7 +38,7 @@ namespace Autodesk.Private.SubAwareService {
             object[] items = new object[0];
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 UnknownNode(items, @"");
                 Reader.MoveToContent();
                 CheckReaderCount(ref whileIterations, ref readerCount);
@@ -65,7 +65,7 @@ namespace Autodesk.Private.SubAwareService {
             System.Boolean[] paramsRead = new System.Boolean[1];
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element
                     && !paramsRead[0] && Reader.LocalName == name && Reader.NamespaceURI == id2_Item) {
                     ReadWrapper(results);
@@ -94,7 +94,7 @@ namespace Autodesk.Private.SubAwareService {
             System.Boolean[] paramsRead = new System.Boolean[1];
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element
                     && !paramsRead[0] && Reader.LocalName == id4_result && Reader.NamespaceURI == id5_Item) {
                     results[0] = ReadNullableString();

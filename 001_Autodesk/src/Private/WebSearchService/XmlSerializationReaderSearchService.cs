@@ -93,9 +93,9 @@ namespace Autodesk.Private.WebSearchService {
             Reader.MoveToContent();
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            // NodeType 0 is XmlNodeType.None, reached at end of input, so truncated input ends the
+            // XmlNodeType.None is reached at end of input, so truncated input also ends the
             // loop.
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element) {
                     if (!paramsRead[0]
                         && (Reader.LocalName == id18_errorCode && Reader.NamespaceURI == id6_Item)) {
@@ -150,7 +150,7 @@ namespace Autodesk.Private.WebSearchService {
             Reader.MoveToContent();
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element) {
                     if (!paramsRead[0]
                         && (Reader.LocalName == id10_contentCode && Reader.NamespaceURI == id6_Item)) {
@@ -236,7 +236,7 @@ namespace Autodesk.Private.WebSearchService {
             Reader.MoveToContent();
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element) {
                     if (!paramsRead[0]
                         && (Reader.LocalName == id5_error && Reader.NamespaceURI == id6_Item)) {
@@ -299,7 +299,7 @@ namespace Autodesk.Private.WebSearchService {
             Reader.MoveToContent();
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element) {
                     if (!paramsRead[0]
                         && (Reader.LocalName == id3_SearchResponse && Reader.NamespaceURI == id2_Item)) {
@@ -332,7 +332,7 @@ namespace Autodesk.Private.WebSearchService {
             Reader.MoveToContent();
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element) {
                     if (!paramsRead[0]
                         && (Reader.LocalName == id1_searchContentResponse && Reader.NamespaceURI == id2_Item)) {
@@ -362,7 +362,7 @@ namespace Autodesk.Private.WebSearchService {
             Reader.MoveToContent();
             int whileIterations = 0;
             int readerCount = ReaderCount;
-            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && (int)Reader.NodeType != 0) {
+            while (Reader.NodeType != System.Xml.XmlNodeType.EndElement && Reader.NodeType != System.Xml.XmlNodeType.None) {
                 if (Reader.NodeType == System.Xml.XmlNodeType.Element) {
                     UnknownNode(items, @"");
                 }
