@@ -19,7 +19,7 @@ namespace Autodesk.Private.SubAwareService {
                 // Only the first argument is sent; further entries are ignored. A null p[0] writes
                 // no child, and an empty array leaves the wrapper element empty. The xsi:type
                 // marks the value as an XML Schema string.
-                WriteElementString(@"string", @"", (System.String)((System.String)p[0]), new XmlQualifiedName(@"string", @"http://www.w3.org/2001/XMLSchema"));
+                WriteElementString(@"string", @"", (System.String)p[0], new XmlQualifiedName(@"string", @"http://www.w3.org/2001/XMLSchema"));
             }
             WriteEndElement();
             // Runs after the wrapper is closed, so objects queued for writing by reference are
@@ -47,7 +47,7 @@ namespace Autodesk.Private.SubAwareService {
             if (count > 0) {
                 // Same rule as the status request: only p[0] is written, and a null value leaves
                 // the wrapper empty.
-                WriteElementString(@"string", @"", (System.String)((System.String)p[0]), new XmlQualifiedName(@"string", @"http://www.w3.org/2001/XMLSchema"));
+                WriteElementString(@"string", @"", (System.String)p[0], new XmlQualifiedName(@"string", @"http://www.w3.org/2001/XMLSchema"));
             }
             WriteEndElement();
             WriteReferencedElements();
@@ -67,7 +67,7 @@ namespace Autodesk.Private.SubAwareService {
 
     internal sealed class ArrayOfObjectSerializer : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getSubAwareStatus", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getSubAwareStatus", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override void Serialize(object objectToSerialize, XmlSerializationWriter writer) {
@@ -81,17 +81,17 @@ namespace Autodesk.Private.SubAwareService {
     /// </summary>
     internal sealed class ArrayOfObjectSerializer1 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getSubAwareStatusResponse", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getSubAwareStatusResponse", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override object Deserialize(XmlSerializationReader reader) {
-            return ((object)(((XmlSerializationReaderSubAwareService)reader).Read1_getSubAwareStatusResponse()));
+            return ((XmlSerializationReaderSubAwareService)reader).Read1_getSubAwareStatusResponse();
         }
     }
 
     internal sealed class ArrayOfObjectSerializer2 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getSubAwareStatusInHeaders", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getSubAwareStatusInHeaders", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override void Serialize(object objectToSerialize, XmlSerializationWriter writer) {
@@ -101,17 +101,17 @@ namespace Autodesk.Private.SubAwareService {
 
     internal sealed class ArrayOfObjectSerializer3 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getSubAwareStatusResponseOutHeaders", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getSubAwareStatusResponseOutHeaders", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override object Deserialize(XmlSerializationReader reader) {
-            return ((object)(((XmlSerializationReaderSubAwareService)reader).Read2_Item()));
+            return ((XmlSerializationReaderSubAwareService)reader).Read2_Item();
         }
     }
 
     internal sealed class ArrayOfObjectSerializer4 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getElearningCourses", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getElearningCourses", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override void Serialize(object objectToSerialize, XmlSerializationWriter writer) {
@@ -121,17 +121,17 @@ namespace Autodesk.Private.SubAwareService {
 
     internal sealed class ArrayOfObjectSerializer5 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getElearningCoursesResponse", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getElearningCoursesResponse", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override object Deserialize(XmlSerializationReader reader) {
-            return ((object)(((XmlSerializationReaderSubAwareService)reader).Read3_getElearningCoursesResponse()));
+            return ((XmlSerializationReaderSubAwareService)reader).Read3_getElearningCoursesResponse();
         }
     }
 
     internal sealed class ArrayOfObjectSerializer6 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getElearningCoursesInHeaders", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getElearningCoursesInHeaders", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override void Serialize(object objectToSerialize, XmlSerializationWriter writer) {
@@ -141,11 +141,11 @@ namespace Autodesk.Private.SubAwareService {
 
     internal sealed class ArrayOfObjectSerializer7 : XmlSerializerSubAwareService {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"getElearningCoursesResponseOutHeaders", @"http://pointa.autodesk.com/SubAwareService"))));
+            return xmlReader.IsStartElement(@"getElearningCoursesResponseOutHeaders", @"http://pointa.autodesk.com/SubAwareService");
         }
 
         protected override object Deserialize(XmlSerializationReader reader) {
-            return ((object)(((XmlSerializationReaderSubAwareService)reader).Read4_Item()));
+            return ((XmlSerializationReaderSubAwareService)reader).Read4_Item();
         }
     }
 }

@@ -393,7 +393,7 @@ namespace Autodesk.Private.WebSearchService {
                 if (needType) WriteXsiType(@"request", @"http://www.autodesk.com/product/search/1");
                 // Children are written in this order on the wire. The value-type fields
                 // allLanguages and noOfResults are always written, even when false or 0.
-                WriteElementStringRaw(@"allLanguages", @"", System.Xml.XmlConvert.ToString((System.Boolean)((System.Boolean)o.allLanguages)));
+                WriteElementStringRaw(@"allLanguages", @"", System.Xml.XmlConvert.ToString((System.Boolean)o.allLanguages));
                 System.String[] contentSources = (System.String[])o.contentSources;
                 // A null contentSources array writes nothing. Each null entry becomes an element
                 // marked xsi:nil, so {"a", null} yields two contentSources elements.
@@ -402,7 +402,7 @@ namespace Autodesk.Private.WebSearchService {
                         WriteNullableStringLiteral(@"contentSources", @"", ((System.String)contentSources[i]));
                     }
                 }
-                WriteElementStringRaw(@"noOfResults", @"", System.Xml.XmlConvert.ToString((System.Int32)((System.Int32)o.noOfResults)));
+                WriteElementStringRaw(@"noOfResults", @"", System.Xml.XmlConvert.ToString((System.Int32)o.noOfResults));
                 // WriteElementString omits the element when the value is null, so a null
                 // searchText, serialNumber or upiXML is simply absent.
                 WriteElementString(@"searchText", @"", ((System.String)o.searchText));
@@ -464,7 +464,7 @@ namespace Autodesk.Private.WebSearchService {
     /// </summary>
     internal sealed class ArrayOfObjectSerializer : XmlSerializer1 {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"searchContent", @"http://www.autodesk.com/product/search/1"))));
+            return xmlReader.IsStartElement(@"searchContent", @"http://www.autodesk.com/product/search/1");
         }
 
         protected override void Serialize(object objectToSerialize, XmlSerializationWriter writer) {
@@ -474,17 +474,17 @@ namespace Autodesk.Private.WebSearchService {
 
     internal sealed class ArrayOfObjectSerializer1 : XmlSerializer1 {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"searchContentResponse", @"http://www.autodesk.com/product/search/1"))));
+            return xmlReader.IsStartElement(@"searchContentResponse", @"http://www.autodesk.com/product/search/1");
         }
 
         protected override object Deserialize(XmlSerializationReader reader) {
-            return ((object)(((XmlSerializationReaderSearchService)reader).Read8_searchContentResponse()));
+            return ((XmlSerializationReaderSearchService)reader).Read8_searchContentResponse();
         }
     }
 
     internal sealed class ArrayOfObjectSerializer2 : XmlSerializer1 {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"searchContentInHeaders", @"http://www.autodesk.com/product/search/1"))));
+            return xmlReader.IsStartElement(@"searchContentInHeaders", @"http://www.autodesk.com/product/search/1");
         }
 
         protected override void Serialize(object objectToSerialize, XmlSerializationWriter writer) {
@@ -494,11 +494,11 @@ namespace Autodesk.Private.WebSearchService {
 
     internal sealed class ArrayOfObjectSerializer3 : XmlSerializer1 {
         public override bool CanDeserialize(XmlReader xmlReader) {
-            return (((bool)(xmlReader.IsStartElement(@"searchContentResponseOutHeaders", @"http://www.autodesk.com/product/search/1"))));
+            return xmlReader.IsStartElement(@"searchContentResponseOutHeaders", @"http://www.autodesk.com/product/search/1");
         }
 
         protected override object Deserialize(XmlSerializationReader reader) {
-            return ((object)(((XmlSerializationReaderSearchService)reader).Read9_Item()));
+            return ((XmlSerializationReaderSearchService)reader).Read9_Item();
         }
     }
 }
