@@ -23,10 +23,10 @@ namespace Autodesk.Private.InfoCenter
             // Any key other than a digit, Backspace or Enter is turned into Enter and marked
             // handled, so it is never inserted and the base class only ever sees an allowed key.
             if ((e.KeyChar < '0' || e.KeyChar > '9') &&
-                /*Backspace*/ e.KeyChar != (char)8 &&
-                /*Enter*/     e.KeyChar != (char)13)
+                /*Backspace*/ e.KeyChar != (char)Keys.Back &&
+                /*Enter*/     e.KeyChar != (char)Keys.Enter)
             {
-                e.KeyChar = (char)13;   //if user entered something other than a number,
+                e.KeyChar = (char)Keys.Enter; //if user entered something other than a number,
                 e.Handled = true;       //force the event to register as Enter
             }
 
