@@ -21,7 +21,7 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         protected override Freezable CreateInstanceCore()
         {
-            return (Freezable)new TabTheme();
+            return new TabTheme();
         }
 
         /// <summary>
@@ -267,62 +267,62 @@ namespace Autodesk.Internal.Windows
         /// and nameof keeps the two in step when renaming.
         /// </summary>
         [InternalUseOnly]
-        public static readonly DependencyProperty TabHeaderBackgroundProperty = DependencyProperty.Register(nameof (TabHeaderBackground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty TabHeaderBackgroundProperty = DependencyProperty.Register(nameof (TabHeaderBackground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty TabHeaderForegroundProperty = DependencyProperty.Register(nameof (TabHeaderForeground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty TabHeaderForegroundProperty = DependencyProperty.Register(nameof (TabHeaderForeground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty SelectedTabHeaderForegroundProperty = DependencyProperty.Register(nameof (SelectedTabHeaderForeground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty SelectedTabHeaderForegroundProperty = DependencyProperty.Register(nameof (SelectedTabHeaderForeground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         /// <summary>
         /// Registered as GradientBrush to match its wrapper. Setting a SolidColorBrush or any other
         /// non-gradient brush through SetValue throws ArgumentException instead of storing it.
         /// </summary>
         [InternalUseOnly]
-        public static readonly DependencyProperty SelectedTabHeaderBackgroundProperty = DependencyProperty.Register(nameof (SelectedTabHeaderBackground), typeof (GradientBrush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty SelectedTabHeaderBackgroundProperty = DependencyProperty.Register(nameof (SelectedTabHeaderBackground), typeof (GradientBrush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty SelectedTabHeaderBorderProperty = DependencyProperty.Register(nameof (SelectedTabHeaderBorder), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty SelectedTabHeaderBorderProperty = DependencyProperty.Register(nameof (SelectedTabHeaderBorder), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty RolloverTabHeaderForegroundProperty = DependencyProperty.Register(nameof (RolloverTabHeaderForeground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty RolloverTabHeaderForegroundProperty = DependencyProperty.Register(nameof (RolloverTabHeaderForeground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty RolloverTabHeaderBackgroundProperty = DependencyProperty.Register(nameof (RolloverTabHeaderBackground), typeof (GradientBrush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty RolloverTabHeaderBackgroundProperty = DependencyProperty.Register(nameof (RolloverTabHeaderBackground), typeof (GradientBrush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty RolloverTabHeaderBorderProperty = DependencyProperty.Register(nameof (RolloverTabHeaderBorder), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty RolloverTabHeaderBorderProperty = DependencyProperty.Register(nameof (RolloverTabHeaderBorder), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelTitleBorderBrushVerticalProperty = DependencyProperty.Register(nameof (PanelTitleBorderBrushVertical), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelTitleBorderBrushVerticalProperty = DependencyProperty.Register(nameof (PanelTitleBorderBrushVertical), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelTitleBackgroundProperty = DependencyProperty.Register(nameof (PanelTitleBackground), typeof (GradientBrush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelTitleBackgroundProperty = DependencyProperty.Register(nameof (PanelTitleBackground), typeof (GradientBrush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelTitleForegroundProperty = DependencyProperty.Register(nameof (PanelTitleForeground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelTitleForegroundProperty = DependencyProperty.Register(nameof (PanelTitleForeground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelContentBackgroundProperty = DependencyProperty.Register(nameof (PanelContentBackground), typeof (GradientBrush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelContentBackgroundProperty = DependencyProperty.Register(nameof (PanelContentBackground), typeof (GradientBrush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty OuterBorderProperty = DependencyProperty.Register(nameof (OuterBorder), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty OuterBorderProperty = DependencyProperty.Register(nameof (OuterBorder), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty InnerBorderProperty = DependencyProperty.Register(nameof (InnerBorder), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty InnerBorderProperty = DependencyProperty.Register(nameof (InnerBorder), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelBackgroundProperty = DependencyProperty.Register(nameof (PanelBackground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelBackgroundProperty = DependencyProperty.Register(nameof (PanelBackground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelBackgroundVerticalLeftProperty = DependencyProperty.Register(nameof (PanelBackgroundVerticalLeft), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelBackgroundVerticalLeftProperty = DependencyProperty.Register(nameof (PanelBackgroundVerticalLeft), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelBackgroundVerticalRightProperty = DependencyProperty.Register(nameof (PanelBackgroundVerticalRight), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelBackgroundVerticalRightProperty = DependencyProperty.Register(nameof (PanelBackgroundVerticalRight), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelBorderProperty = DependencyProperty.Register(nameof (PanelBorder), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelBorderProperty = DependencyProperty.Register(nameof (PanelBorder), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelSeparatorBrushProperty = DependencyProperty.Register(nameof (PanelSeparatorBrush), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelSeparatorBrushProperty = DependencyProperty.Register(nameof (PanelSeparatorBrush), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         /// <summary>
         /// The DrawingBrush registration type must stay the same as the wrapper's type, or the
         /// getter's cast fails.
         /// </summary>
         [InternalUseOnly]
-        public static readonly DependencyProperty PanelDialogBoxLauncherBrushProperty = DependencyProperty.Register(nameof (PanelDialogBoxLauncherBrush), typeof (DrawingBrush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty PanelDialogBoxLauncherBrushProperty = DependencyProperty.Register(nameof (PanelDialogBoxLauncherBrush), typeof (DrawingBrush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty SlideoutPanelBorderProperty = DependencyProperty.Register(nameof (SlideoutPanelBorder), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty SlideoutPanelBorderProperty = DependencyProperty.Register(nameof (SlideoutPanelBorder), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty SlideoutPanelSeparatorColorProperty = DependencyProperty.Register(nameof (SlideoutPanelSeparatorColor), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty SlideoutPanelSeparatorColorProperty = DependencyProperty.Register(nameof (SlideoutPanelSeparatorColor), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty OverflowTabPanelForegroundProperty = DependencyProperty.Register(nameof (OverflowTabPanelForeground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty OverflowTabPanelForegroundProperty = DependencyProperty.Register(nameof (OverflowTabPanelForeground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty OverflowTabPanelBackgroundProperty = DependencyProperty.Register(nameof (OverflowTabPanelBackground), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty OverflowTabPanelBackgroundProperty = DependencyProperty.Register(nameof (OverflowTabPanelBackground), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
         [InternalUseOnly]
-        public static readonly DependencyProperty OverflowTabPanelBorderBrushProperty = DependencyProperty.Register(nameof (OverflowTabPanelBorderBrush), typeof (Brush), typeof (TabTheme), (PropertyMetadata) new FrameworkPropertyMetadata((object) null, FrameworkPropertyMetadataOptions.AffectsRender, (PropertyChangedCallback) null));
+        public static readonly DependencyProperty OverflowTabPanelBorderBrushProperty = DependencyProperty.Register(nameof (OverflowTabPanelBorderBrush), typeof (Brush), typeof (TabTheme), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, null));
     }
 }
