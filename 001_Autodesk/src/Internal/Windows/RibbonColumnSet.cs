@@ -491,26 +491,26 @@ namespace Autodesk.Internal.Windows
                  int otherInitItemCount = otherPanel.AssocPanel.Items.Count;
                  // The other panel's rows are emptied from last to first. Each item is removed and
                  // appended to the same row of this panel. Breaks and placeholders are dropped.
-                 for (int startItemIdx = otherPanel.RowCount - 1; startItemIdx >= 0; startItemIdx--)
+                 for (int rowIdx = otherPanel.RowCount - 1; rowIdx >= 0; rowIdx--)
                  {
-                     int rowEndIdx = otherPanel.RowStartIndices[startItemIdx];
+                     int rowStartIdx = otherPanel.RowStartIndices[rowIdx];
                      do
                      {
                          // Last Item doesn't need a row break if it is last in the pane already
-                         if (rowEndIdx == otherPanel.AssocPanel.Items.Count && otherPanel.AssocPanel.Items.Last() is RibbonRowBreak)
+                         if (rowStartIdx == otherPanel.AssocPanel.Items.Count && otherPanel.AssocPanel.Items.Last() is RibbonRowBreak)
                              break;
 
-                         RibbonItem item = otherPanel.AssocPanel.Items[rowEndIdx];
+                         RibbonItem item = otherPanel.AssocPanel.Items[rowStartIdx];
 
                          otherPanel.AssocPanel.Items.Remove(item);
 
                          //       Skip row breaks
                          if (!(item is RibbonRowBreak) && !(item is RibbonPlaceholder))
                          {
-                             Insert(Int32.MaxValue, startItemIdx, item);
+                             Insert(Int32.MaxValue, rowIdx, item);
                          }
                      }
-                     while (rowEndIdx < otherPanel.AssocPanel.Items.Count);
+                     while (rowStartIdx < otherPanel.AssocPanel.Items.Count);
                  }
              }
 
@@ -1097,11 +1097,11 @@ namespace Autodesk.Internal.Windows
         {
             // Positions are compared in screen coordinates, because items may sit in different
             // visuals.
-            FrameworkElement actualSize = RibbonUtil.FindVisualChildByDataContext(ParentPanelVisual, item);
+            FrameworkElement itemVisual = RibbonUtil.FindVisualChildByDataContext(ParentPanelVisual, item);
 
-            if (actualSize != null)
+            if (itemVisual != null)
             {
-                Point absPt = actualSize.PointToScreen(elemPt);
+                Point absPt = itemVisual.PointToScreen(elemPt);
                 RibbonRowPanel sourcePanel = item.Parent as RibbonRowPanel;
                 RibbonRowPanel destPanel = new RibbonRowPanel();
 
@@ -1116,17 +1116,17 @@ namespace Autodesk.Internal.Windows
                     }
                     else
                     {
-                        FrameworkElement actualEleSize = RibbonUtil.FindVisualChildByDataContext(this.ParentPanelVisual, isrc);
-                        if (actualEleSize != null && (actualEleSize.ActualHeight != 0 || actualEleSize.ActualWidth != 0))
+                        FrameworkElement isrcVisual = RibbonUtil.FindVisualChildByDataContext(this.ParentPanelVisual, isrc);
+                        if (isrcVisual != null && (isrcVisual.ActualHeight != 0 || isrcVisual.ActualWidth != 0))
                         {
-                            Rect rect = new Rect(actualEleSize.PointToScreen(new Point(0,  0)), new Size(actualEleSize.ActualWidth, actualEleSize.ActualHeight));
+                            Rect rect = new Rect(isrcVisual.PointToScreen(new Point(0,  0)), new Size(isrcVisual.ActualWidth, isrcVisual.ActualHeight));
 
 
                             // An item moves when the point lies left of its left edge + width *
                             // splitFactor. A factor of 1.0 means anywhere before its right edge
                             // and 0.5 means before its middle. Items with zero size never move,
                             // while breaks and placeholders are always listed.
-                            if (absPt.X < rect.Left + actualEleSize.ActualWidth * splitFactor )
+                            if (absPt.X < rect.Left + isrcVisual.ActualWidth * splitFactor )
                             {
                                 itemsToMove.Add(isrc);
                             } 
@@ -1213,9 +1213,9 @@ namespace Autodesk.Internal.Windows
         /// </summary>
         private RibbonPlaceholder CreateTemporaryPlaceholder()
         {
-            RibbonPlaceholder sr = new RibbonPlaceholder();
-            this.TemporaryRibbonItems.Add(sr);
-            return sr;
+            RibbonPlaceholder placeholder = new RibbonPlaceholder();
+            this.TemporaryRibbonItems.Add(placeholder);
+            return placeholder;
         }
 
         /// <summary>
@@ -1372,13 +1372,13 @@ namespace Autodesk.Internal.Windows
                 p.Items.Insert(index, rp);
             }
 
-            RibbonColumnSet rr = CreateFrom(rp, p, null);
+            RibbonColumnSet columnSet = CreateFrom(rp, p, null);
 
 
-            rr?.FillColumns();
+            columnSet?.FillColumns();
 
 
-            return rr;
+            return columnSet;
         }
 
         /// <summary>
@@ -1388,7 +1388,7 @@ namespace Autodesk.Internal.Windows
         {
             foreach (var panelInfo in Panels.Values)
             {
-                RibbonRowPanel pi = panelInfo.AssocPanel;
+                RibbonRowPanel rowPanel = panelInfo.AssocPanel;
 
                 // At least DefaultRowCount rows.
                 panelInfo.MaxRowCount = Math.Max(DefaultRowCount, panelInfo.MaxRowCount);
@@ -1396,17 +1396,17 @@ namespace Autodesk.Internal.Windows
                 if (panelInfo.RowCount < panelInfo.MaxRowCount)
                 {
                     // Minimum: 3 rows
-                    while (pi.Items.Count(x => x is RibbonRowBreak) < panelInfo.MaxRowCount)
+                    while (rowPanel.Items.Count(x => x is RibbonRowBreak) < panelInfo.MaxRowCount)
                     {
-                        if (!(pi.Items.Last() is RibbonRowBreak))
+                        if (!(rowPanel.Items.Last() is RibbonRowBreak))
                         {
-                            pi.Items.Add(new RibbonRowBreak());
+                            rowPanel.Items.Add(new RibbonRowBreak());
                         }
-                        pi.Items.Add(new RibbonPlaceholder());
-                        pi.Items.Add(new RibbonRowBreak());
+                        rowPanel.Items.Add(new RibbonPlaceholder());
+                        rowPanel.Items.Add(new RibbonRowBreak());
                     }
-                    if (pi.Items.Last() is RibbonRowBreak)
-                        pi.Items.Remove(pi.Items.Last());
+                    if (rowPanel.Items.Last() is RibbonRowBreak)
+                        rowPanel.Items.Remove(rowPanel.Items.Last());
 
                     panelInfo.Evaluate();
                 }
