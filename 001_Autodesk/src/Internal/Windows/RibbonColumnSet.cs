@@ -531,7 +531,7 @@ namespace Autodesk.Internal.Windows
                  if (RowStartIndices != null)
                  {
                      // Stops at three rows, so a column never drops below three rows here.
-                     while (RowStartIndices.Count > 3)
+                     while (RowStartIndices.Count > DefaultRowCount)
                      {
                          int lastRowIndex = RowStartIndices.Last();
 
@@ -1368,7 +1368,7 @@ namespace Autodesk.Internal.Windows
                 p.Items.Remove(a);
                 // A loose item is wrapped in a new three-row column at row 0, in the same
                 // position.
-                rp = CreateColumn(3, a, 0);
+                rp = CreateColumn(DefaultRowCount, a, 0);
                 p.Items.Insert(index, rp);
             }
 
