@@ -24,8 +24,8 @@ namespace Autodesk.Windows
         internal enum MouseMessages
         {
             WM_MOUSEMOVE = 0x0200,
-            WM_LEFTBUTTONDOWN = 0x0201,
-            WM_LEFTBUTTONUP = 0x0202,
+            WM_LBUTTONDOWN = 0x0201,
+            WM_LBUTTONUP = 0x0202,
         }
 
         internal enum DeviceCap

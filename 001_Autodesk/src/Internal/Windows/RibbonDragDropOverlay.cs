@@ -1408,14 +1408,14 @@ namespace Autodesk.Internal.Windows
                                 }));
                         }
                         break;
-                    case Autodesk.Windows.NativeMethods.MouseMessages.WM_LEFTBUTTONDOWN:
+                    case Autodesk.Windows.NativeMethods.MouseMessages.WM_LBUTTONDOWN:
                         RibbonDragDropOverlay leftDown = IsMouseOverOverlay(new Point(mouseInfo.pt.X * PerMonitorDpiScale, mouseInfo.pt.Y * PerMonitorDpiScale));
                         if (leftDown != null)
                         {
                             leftDown.Child_MouseLeftButtonDown(leftDown, new MouseButtonEventArgs(System.Windows.Input.Mouse.PrimaryDevice, Environment.TickCount, MouseButton.Left));
                         }
                         break;
-                    case Autodesk.Windows.NativeMethods.MouseMessages.WM_LEFTBUTTONUP:
+                    case Autodesk.Windows.NativeMethods.MouseMessages.WM_LBUTTONUP:
                         RibbonDragDropOverlay leftUp = IsMouseOverOverlay(new Point(mouseInfo.pt.X * PerMonitorDpiScale, mouseInfo.pt.Y * PerMonitorDpiScale));
                         if (leftUp != null)
                         {
