@@ -37,7 +37,7 @@ namespace Autodesk.Windows
         /// </summary>
         /// <returns>A clone of this object.</returns>
         [PublicApi]
-        public new RibbonPanelSourceCollection Clone()
+        public RibbonPanelSourceCollection Clone()
         {
             return (RibbonPanelSourceCollection)((ICloneable)this).Clone();
         }
