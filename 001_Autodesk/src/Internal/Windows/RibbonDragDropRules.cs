@@ -1198,7 +1198,7 @@ namespace Autodesk.Internal.Windows
                     panel.Items.PauseCollectionChanged();
                     var ii = panel.Items.IndexOf(btn);
                     panel.Items.RemoveAt(ii);
-                    var column = RibbonColumnSet.CreateColumn(3, btn, 0);
+                    var column = RibbonColumnSet.CreateColumn(RibbonColumnSet.DefaultRowCount, btn, 0);
                     panel.Items.Insert(ii, column);
                     panel.Items.UnpauseCollectionChanged(true);
                 }
